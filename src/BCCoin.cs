@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BCCoin : BCGameObj {
+	
+
+	public bool Melt{get;set;}
+	public bool KillBear{get;set;}
+	
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class BCGift : BCGameObj {
+	public List<int> GiftIDList = new List<int>();
+
+}
