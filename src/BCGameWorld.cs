@@ -3652,6 +3652,12 @@ public class BCGameWorld : MonoBehaviour
 		TalkingDataGA.OnEnd();
     }
 
+    private void OnApplicationQuit()
+    {
+        DataPlayerController.getInstance().Save();
+        DataCoinController.getInstance().Save();
+    }
+
 
     #region 广告部分
     #region banner

@@ -1,0 +1,139 @@
+// The start: plays the engine's part for the game (scenes, prefabs, frames, input) and reads a player's commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+    public const float FrameTime = 0.02f;
+
+    static readonly HashSet<GameObject> shownPanels = new HashSet<GameObject>();
+
+    public static void Main(string[] args)
+    {
+        string data = args.Length > 0 ? args[0] : Path.Combine(Environment.CurrentDirectory, "save");
+        Directory.CreateDirectory(data);
+        Start(data, Console.WriteLine);
+        Console.WriteLine("Commands: tap X Y | wait SECONDS | press PANEL BUTTON | quit");
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            if (!Command(line)) break;
+        }
+        Quit();
+    }
+
+    // Builds the loading scene and registers the game scene, as a player's build of the game would hold them.
+    public static void Start(string dataPath, Action<string> output)
+    {
+        Engine.Reset();
+        Engine.Output = output;
+        Application.persistentDataPath = dataPath;
+        UILabel.TextChanged = label => output("[label] " + label.name + ": " + label.text);
+        shownPanels.Clear();
+        GameScene.Build();
+        Wait(1f);
+    }
+
+    // Runs one typed command; false when the player quits.
+    public static bool Command(string line)
+    {
+        string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return true;
+        Engine.Output("> " + line.Trim());
+        switch (words[0])
+        {
+            case "tap":
+                Tap(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture));
+                break;
+            case "wait":
+                Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+                break;
+            case "press":
+                Press(words[1], words[2]);
+                break;
+            case "quit":
+                return false;
+            default:
+                Engine.Output("unknown command: " + words[0]);
+                break;
+        }
+        return true;
+    }
+
+    public static void Tap(float x, float y)
+    {
+        Engine.Press(new Vector2(x, y));
+        Frames(1);
+    }
+
+    public static void Wait(float seconds)
+    {
+        Frames(Mathf.Max(1, Mathf.RoundToInt(seconds / FrameTime)));
+    }
+
+    // Presses a button of an open panel as NGUI's button message would: OnClickEventEntry(button) on the panel.
+    public static void Press(string panel, string button)
+    {
+        GameObject root = OpenPanels().FirstOrDefault(p => p.name.StartsWith(panel));
+        Transform found = root == null ? null : FindChild(root.transform, button);
+        if (found == null)
+        {
+            Engine.Output("no button " + button + " on an open panel " + panel);
+            return;
+        }
+        root.SendMessage("OnClickEventEntry", found.gameObject, SendMessageOptions.DontRequireReceiver);
+        Frames(1);
+    }
+
+    public static void Quit()
+    {
+        Engine.Quit();
+        Engine.Output("[game] ended");
+    }
+
+    static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Engine.Frame(FrameTime);
+            ShowPanels();
+        }
+    }
+
+    static Transform FindChild(Transform t, string name)
+    {
+        foreach (Transform c in t)
+        {
+            if (c.name == name) return c;
+            Transform deeper = FindChild(c, name);
+            if (deeper != null) return deeper;
+        }
+        return null;
+    }
+
+    // The open panels: active objects whose script takes OnClickEventEntry.
+    public static List<GameObject> OpenPanels()
+    {
+        List<GameObject> open = new List<GameObject>();
+        foreach (GameObject go in Engine.SceneObjects())
+            if (go.activeInHierarchy && go.GetComponents<MonoBehaviour>().Any(b => b.GetType().GetMethod("OnClickEventEntry") != null)) open.Add(go);
+        return open;
+    }
+
+    // Prints panels as they open and close, as a screen would show them.
+    static void ShowPanels()
+    {
+        List<GameObject> open = OpenPanels();
+        foreach (GameObject p in open)
+            if (shownPanels.Add(p)) Engine.Output("[panel] opened " + p.name);
+        foreach (GameObject p in shownPanels.ToArray())
+            if (!open.Contains(p))
+            {
+                shownPanels.Remove(p);
+                Engine.Output("[panel] closed " + p.name);
+            }
+    }
+}

@@ -1,0 +1,142 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+//界面管理: 界面事件的注册和分发, 面板的打开和关闭
+public static class UIManager
+{
+    public delegate void UIEventHander(UIEventType eventType, UIEventParam param);
+
+    //有面板打开时为true, 此时不能投币
+    public static bool OnUIEvent
+    {
+        get
+        {
+            foreach (GameObject panel in _PanelDic.Values)
+            {
+                if (IsOpen(panel))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+    }
+    //场景界面打开时为true
+    public static bool OnSceneUI;
+    //任务界面打开时为true
+    public static bool OnTaskUI;
+
+    //各事件的处理函数
+    private static Dictionary<UIEventType, List<UIEventHander>> _HanderDic = new Dictionary<UIEventType, List<UIEventHander>>();
+    //打开着的面板
+    private static Dictionary<PanelName, GameObject> _PanelDic = new Dictionary<PanelName, GameObject>();
+    //是否是打开面板时暂停的游戏
+    private static bool _PausedByPanel;
+
+    //注册事件处理函数, 同一个函数只注册一次
+    public static void RegisterUIEventHander(UIEventType eventType, UIEventHander hander)
+    {
+        List<UIEventHander> list;
+        if (!_HanderDic.TryGetValue(eventType, out list))
+        {
+            list = new List<UIEventHander>();
+            _HanderDic.Add(eventType, list);
+        }
+        if (!list.Contains(hander))
+        {
+            list.Add(hander);
+        }
+    }
+
+    //通知所有注册了该事件的处理函数
+    public static void UIEventNotify(UIEventType eventType, UIEventParam param)
+    {
+        List<UIEventHander> list;
+        if (!_HanderDic.TryGetValue(eventType, out list))
+        {
+            return;
+        }
+        foreach (UIEventHander hander in list.ToArray())
+        {
+            //注册者已被销毁, 去掉它的处理函数
+            UnityEngine.Object target = hander.Target as UnityEngine.Object;
+            if (!ReferenceEquals(target, null) && target == null)
+            {
+                list.Remove(hander);
+                continue;
+            }
+            //一个处理函数出错不影响其它处理函数和通知者
+            try
+            {
+                hander(eventType, param);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e);
+            }
+        }
+    }
+
+    //打开面板: 在游戏界面下生成Resources中同名的面板预设, 第一个面板打开时暂停游戏
+    public static void UIOpenPanel(PanelName panelName)
+    {
+        GameObject panel;
+        if (_PanelDic.TryGetValue(panelName, out panel) && IsOpen(panel))
+        {
+            return;
+        }
+        GameObject prefab = Resources.Load(panelName.ToString(), typeof(GameObject)) as GameObject;
+        if (prefab == null)
+        {
+            Debug.Log("UIManager: no panel " + panelName);
+            return;
+        }
+        if (!OnUIEvent)
+        {
+            //已经暂停(如欢迎界面)时关闭面板后不继续游戏
+            _PausedByPanel = BCGameWorld.MyGameState != GameState.Pause;
+            BCGameWorld.GamePause();
+        }
+        _PanelDic[panelName] = NGUITools.AddChild(PanelRoot(), prefab);
+    }
+
+    //关闭面板: 销毁面板, continueGame为true时最后一个面板关闭后继续游戏
+    public static void UIClosePanel(PanelName panelName, bool continueGame)
+    {
+        GameObject panel;
+        if (!_PanelDic.TryGetValue(panelName, out panel))
+        {
+            return;
+        }
+        _PanelDic.Remove(panelName);
+        if (!IsOpen(panel))
+        {
+            return;
+        }
+        UnityEngine.Object.Destroy(panel);
+        if (!OnUIEvent && continueGame && _PausedByPanel)
+        {
+            _PausedByPanel = false;
+            BCGameWorld.ContinueGame();
+        }
+    }
+
+    //面板的父节点: 游戏界面(GameUINew)上GamePanelScript的PanelObj, 没有设置时用GamePanelScript自身
+    private static GameObject PanelRoot()
+    {
+        GamePanelScript game = GamePanelScript.Instance;
+        if (game == null)
+        {
+            return null;
+        }
+        return game.PanelObj != null ? game.PanelObj : game.gameObject;
+    }
+
+    //面板开着: 没被销毁, 且在当前的游戏界面下(重新开始游戏后, 上一局的面板不算)
+    private static bool IsOpen(GameObject panel)
+    {
+        GameObject root = PanelRoot();
+        return panel != null && panel.transform.parent == (root == null ? null : root.transform);
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for NGUI's UISprite: holds its sprite name and fill amount; no atlas, no rendering.
+using UnityEngine;
+
+public class UISprite : UIWidget
+{
+	string mSpriteName = "";
+
+	float mFillAmount = 1f;
+
+	public string spriteName
+	{
+		get { return mSpriteName; }
+		set { mSpriteName = value ?? ""; }
+	}
+
+	public float fillAmount
+	{
+		get { return mFillAmount; }
+		set { mFillAmount = Mathf.Clamp01(value); }
+	}
+}

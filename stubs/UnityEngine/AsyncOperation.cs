@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.AsyncOperation: a scene load that is done after the frame it was asked in.
+namespace UnityEngine
+{
+    public class AsyncOperation : YieldInstruction
+    {
+        internal bool done;
+
+        public bool isDone { get { return done; } }
+        public float progress { get { return done ? 1f : 0f; } }
+    }
+}

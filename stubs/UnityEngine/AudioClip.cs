@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.AudioClip: a named, silent clip.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public float length = 1f;
+    }
+}

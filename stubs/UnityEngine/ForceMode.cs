@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.ForceMode.
+namespace UnityEngine
+{
+    public enum ForceMode
+    {
+        Force,
+        Acceleration,
+        Impulse,
+        VelocityChange
+    }
+}

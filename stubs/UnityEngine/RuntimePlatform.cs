@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.RuntimePlatform.
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        WindowsEditor,
+        IPhonePlayer,
+        Android
+    }
+}
