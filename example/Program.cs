@@ -31,9 +31,10 @@ public static class Program
         Engine.Reset();
         Engine.Output = output;
         Application.persistentDataPath = dataPath;
-        UILabel.TextChanged = label => output("[label] " + label.name + ": " + label.text);
         shownPanels.Clear();
         GameScene.Build();
+        UILabel.TextChanged = label => output("[label] " + label.name + ": " + label.text);
+        UISprite.SpriteChanged = sprite => output("[sprite] " + sprite.name + ": " + sprite.spriteName);
         Wait(1f);
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 //欢迎界面: 载入后显示欢迎或离开期间得到的金币, 点击进入开始游戏
 public class WelcomePanelScript : MonoBehaviour
 {
-    public UILabel MessageLabel;
+    public UILabel WelcomeLabel;
 
     //欢迎文字
     public string WelcomeMessage;
@@ -35,11 +35,11 @@ public class WelcomePanelScript : MonoBehaviour
     {
         if (type == UIEventType.ShowCoinWelcomePanel)
         {
-            Instance.MessageLabel.text = Instance.CoinMessage.Replace("N", param.Num.ToString());
+            Instance.WelcomeLabel.text = Instance.CoinMessage.Replace("N", param.Num.ToString());
         }
         else
         {
-            Instance.MessageLabel.text = Instance.WelcomeMessage;
+            Instance.WelcomeLabel.text = Instance.WelcomeMessage;
         }
         Instance.gameObject.SetActive(true);
     }

@@ -1,8 +1,12 @@
-// Stand-in for NGUI's UISprite: holds its sprite name and fill amount; no atlas, no rendering.
+// Stand-in for NGUI's UISprite: holds its sprite name and fill amount and tells the host when the sprite changes;
+// no atlas, no rendering.
 using UnityEngine;
 
 public class UISprite : UIWidget
 {
+	/// <summary>Host hook: raised by the spriteName setter each time a sprite changes.</summary>
+	public static System.Action<UISprite> SpriteChanged;
+
 	string mSpriteName = "";
 
 	float mFillAmount = 1f;
@@ -10,7 +14,13 @@ public class UISprite : UIWidget
 	public string spriteName
 	{
 		get { return mSpriteName; }
-		set { mSpriteName = value ?? ""; }
+		set
+		{
+			string v = value ?? "";
+			if (mSpriteName == v) return;
+			mSpriteName = v;
+			if (SpriteChanged != null) SpriteChanged(this);
+		}
 	}
 
 	public float fillAmount
