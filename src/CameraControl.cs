@@ -1,17 +1,12 @@
 using UnityEngine;
 
-//摄像机震动：地震时晃一段时间，复位回原来的角度
+//摄像机震动：地震时按角度晃动，复位回原来的角度
 public class CameraControl : MonoBehaviour
 {
-    //每次震动持续的时间
-    private const float ShakeTime = 0.3f;
-
     private Quaternion _Rotation;
     private bool _Shaking;
-    private float _ShakeAngle;
-    private float _ShakeEnd;
 
-    //按角度震动一段时间
+    //按角度晃一下
     public void CameraShaking(float shakingAngel)
     {
         if (!_Shaking)
@@ -19,9 +14,7 @@ public class CameraControl : MonoBehaviour
             _Rotation = transform.rotation;
             _Shaking = true;
         }
-        _ShakeAngle = shakingAngel;
-        _ShakeEnd = Time.time + ShakeTime;
-        Shake();
+        transform.rotation = _Rotation * Quaternion.Euler(Random.Range(-shakingAngel, shakingAngel), Random.Range(-shakingAngel, shakingAngel), Random.Range(-shakingAngel, shakingAngel));
     }
 
     //停止震动，回到原来的角度
@@ -31,27 +24,6 @@ public class CameraControl : MonoBehaviour
         {
             _Shaking = false;
             transform.rotation = _Rotation;
-        }
-    }
-
-    private void Shake()
-    {
-        transform.rotation = _Rotation * Quaternion.Euler(Random.Range(-_ShakeAngle, _ShakeAngle), Random.Range(-_ShakeAngle, _ShakeAngle), Random.Range(-_ShakeAngle, _ShakeAngle));
-    }
-
-    void Update()
-    {
-        if (!_Shaking)
-        {
-            return;
-        }
-        if (Time.time < _ShakeEnd)
-        {
-            Shake();
-        }
-        else
-        {
-            CameraReset();
         }
     }
 }

@@ -17,7 +17,9 @@ public class TimerTests
         BCTimer timer = new BCTimer(1f, () => ticks++);
         manager.AddTimerTask(timer);
         timer.StartTime();
-        for (int i = 0; i < 30; i++) { Engine.Frame(0.1f); manager.Loop(); }
+        for (int i = 0; i < 9; i++) { Engine.Frame(0.1f); manager.Loop(); }
+        Assert.Equal(0, ticks);
+        for (int i = 0; i < 21; i++) { Engine.Frame(0.1f); manager.Loop(); }
         Assert.Equal(1, ticks);
 
         timer.Restart();
