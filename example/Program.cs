@@ -11,6 +11,8 @@ public static class Program
 
     static readonly HashSet<GameObject> shownPanels = new HashSet<GameObject>();
 
+    static GameState shownState;
+
     public static void Main(string[] args)
     {
         string data = args.Length > 0 ? args[0] : Path.Combine(Environment.CurrentDirectory, "save");
@@ -32,9 +34,11 @@ public static class Program
         Engine.Output = output;
         Application.persistentDataPath = dataPath;
         shownPanels.Clear();
+        shownState = BCGameWorld.MyGameState;
         GameScene.Build();
-        UILabel.TextChanged = label => output("[label] " + label.name + ": " + label.text);
-        UISprite.SpriteChanged = sprite => output("[sprite] " + sprite.name + ": " + sprite.spriteName);
+        // Widgets as a screen shows them: a destroyed one (a closed panel's) shows nothing.
+        UILabel.TextChanged = label => { if (label) output("[label] " + label.name + ": " + label.text); };
+        UISprite.SpriteChanged = sprite => { if (sprite) output("[sprite] " + sprite.name + ": " + sprite.spriteName); };
         Wait(1f);
     }
 
@@ -75,7 +79,8 @@ public static class Program
         Frames(Mathf.Max(1, Mathf.RoundToInt(seconds / FrameTime)));
     }
 
-    // Presses a button of an open panel as NGUI's button message would: OnClickEventEntry(button) on the panel.
+    // Presses a button of an open panel as NGUI would: OnClick to the button itself (UICamera), then its button message
+    // OnClickEventEntry(button) to the panel.
     public static void Press(string panel, string button)
     {
         GameObject root = OpenPanels().FirstOrDefault(p => p.name.StartsWith(panel));
@@ -85,6 +90,7 @@ public static class Program
             Engine.Output("no button " + button + " on an open panel " + panel);
             return;
         }
+        found.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         root.SendMessage("OnClickEventEntry", found.gameObject, SendMessageOptions.DontRequireReceiver);
         Frames(1);
     }
@@ -101,6 +107,7 @@ public static class Program
         {
             Engine.Frame(FrameTime);
             ShowPanels();
+            ShowState();
         }
     }
 
@@ -122,6 +129,14 @@ public static class Program
         foreach (GameObject go in Engine.SceneObjects())
             if (go.activeInHierarchy && go.GetComponents<MonoBehaviour>().Any(b => b.GetType().GetMethod("OnClickEventEntry") != null)) open.Add(go);
         return open;
+    }
+
+    // Prints the game's state as it changes: paused (under the black panel) or playing.
+    static void ShowState()
+    {
+        if (BCGameWorld.MyGameState == shownState) return;
+        shownState = BCGameWorld.MyGameState;
+        Engine.Output("[game] " + shownState);
     }
 
     // Prints panels as they open and close, as a screen would show them.

@@ -887,6 +887,7 @@ public class BCGameWorld : MonoBehaviour
         SharePlayerController.InitWithGameWorld(this);
         ShareAchievement.InitWithGameWorld(this);
         ShareShopManange.InitWithBCGameWorld(this);
+        UIManager.RegisterUIEventHander(UIEventType.SellCollection, PlayerSellCollection);
 
         InitCobo();
         InitLevelup();
@@ -2530,6 +2531,17 @@ public class BCGameWorld : MonoBehaviour
         CheckCollectionLevel(id);
         UIManager.UIEventNotify(UIEventType.AddItemNum, null);
         ShareAchievement.CheckPlayerCollectionBag();
+    }
+
+    /// <summary>
+    /// Sells one of the collection (ItemPanelScript keeps the last) for its value in coins.
+    /// </summary>
+    private void PlayerSellCollection(UIEventType eventtype, UIEventParam param)
+    {
+        _DataPlayer.CollectionNum[param.Num - (int)BCGameObjMapping.Peanut] -= 1;
+        PlayerGetCoin(ShareBCObjManger.GetObjVaule(param.Num));
+        CheckCollectionLevel(param.Num);
+        UIManager.UIEventNotify(UIEventType.SellCollectionFinish, null);
     }
 
     /// <summary>
