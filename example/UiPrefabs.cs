@@ -142,8 +142,20 @@ public static class UiPrefabs
         Buttons(more, "AboutUS", "ConfigButton", "HelpButton", "ConnectionButton", "XButton");
         more.AddComponent<MorePanelScript>();
 
-        // TODO script: the Shop (gap 5), Friend and AboutUS panels' scripts are a later issue.
-        foreach (string name in new[] { "Shop", "Friend", "AboutUS" }) Buttons(Engine.Prefab(name), "XButton");
+        // A buy button a shop item (BuyButton + its Shop config ID).
+        GameObject shop = Engine.Prefab("Shop");
+        Buttons(shop, "XButton");
+        for (int id = 1; id <= 14; id++) Buttons(shop, "BuyButton" + id);
+        shop.AddComponent<ShopPanelScript>();
+
+        // Friend: a rank row (its click shows the gift panel); Friend and AboutUS only close.
+        GameObject friend = Engine.Prefab("Friend");
+        Buttons(friend, "XButton");
+        Fill(Child(friend, "PlayerRank").AddComponent<PlayerRankShowScript>());
+        friend.AddComponent<ClosePanelScript>().Panel = PanelName.Friend;
+        GameObject about = Engine.Prefab("AboutUS");
+        Buttons(about, "XButton");
+        about.AddComponent<ClosePanelScript>().Panel = PanelName.AboutUS;
     }
 
     static void Buttons(GameObject panel, params string[] names)

@@ -42,7 +42,10 @@ public class BCShopManange : MonoBehaviour,IStoreListener {
 
     void Init()
     {
-        
+        ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+        foreach (ShopData data in RMBShopDataDic.Values)
+            builder.AddProduct(data.ProductID, ProductType.Consumable);
+        UnityPurchasing.Initialize(this, builder);
     }
     public void InitWithBCGameWorld(BCGameWorld world)
     {

@@ -232,6 +232,7 @@ public class GamePanelScript : MonoBehaviour
         else if (obj.name == "jewelButton")
         {
             Debug.Log("jewel");
+            UIManager.UIOpenPanel(PanelName.JewelPanel);
             BCSoundPlayer.Play(MusicEnum.ButtonClick);
 
         }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 
 //界面管理: 界面事件的注册和分发, 面板的打开和关闭
@@ -59,22 +58,7 @@ public static class UIManager
         }
         foreach (UIEventHander hander in list.ToArray())
         {
-            //注册者已被销毁, 去掉它的处理函数
-            UnityEngine.Object target = hander.Target as UnityEngine.Object;
-            if (!ReferenceEquals(target, null) && target == null)
-            {
-                list.Remove(hander);
-                continue;
-            }
-            //一个处理函数出错不影响其它处理函数和通知者
-            try
-            {
-                hander(eventType, param);
-            }
-            catch (Exception e)
-            {
-                Debug.LogError(e);
-            }
+            hander(eventType, param);
         }
     }
 
@@ -122,21 +106,15 @@ public static class UIManager
         }
     }
 
-    //面板的父节点: 游戏界面(GameUINew)上GamePanelScript的PanelObj, 没有设置时用GamePanelScript自身
+    //面板的父节点: 游戏界面(GameUINew)上GamePanelScript的PanelObj
     private static GameObject PanelRoot()
     {
-        GamePanelScript game = GamePanelScript.Instance;
-        if (game == null)
-        {
-            return null;
-        }
-        return game.PanelObj != null ? game.PanelObj : game.gameObject;
+        return GamePanelScript.Instance.PanelObj;
     }
 
     //面板开着: 没被销毁, 且在当前的游戏界面下(重新开始游戏后, 上一局的面板不算)
     private static bool IsOpen(GameObject panel)
     {
-        GameObject root = PanelRoot();
-        return panel != null && panel.transform.parent == (root == null ? null : root.transform);
+        return panel != null && panel.transform.parent == PanelRoot().transform;
     }
 }
