@@ -68,6 +68,9 @@ public static class GameScene
         player.GameAudio = clips.ToArray();
         sound.SetActive(true);
 
+        // Plays an animation on real time while the game is paused.
+        new GameObject("PausePlayer").AddComponent<BCPausePlayer>();
+
         GameObject world = new GameObject("GameWorld");
         world.SetActive(false);
         BCGameWorld game = world.AddComponent<BCGameWorld>();
@@ -114,6 +117,7 @@ public static class GameScene
         game.ShowTaskobj = PrefabOf("TaskShow", null, null, Vector3.zero);
         Child(game.ShowTaskobj, "TimeLabel").AddComponent<UILabel>();
         game.ShowTaskobj.AddComponent<BCTaskShow>();
+        game.SpiderControl = Spider(root);
         Fill(game);
 
         game.TongueSpeed = 5;
@@ -122,18 +126,21 @@ public static class GameScene
         game.TongueForward = 15;
         game.TongueBackward = 9;
         game.TongueLong = 5;
-        game.SuperTongueSide = 1;
+        // The super tongue reaches past z 0, where its coin rain (SuperLongTongueAddCoin) drops the last row.
+        game.SuperTongueSide = -1;
         game.BasketSpeed = 5;
         game.BasketLeft = 6;
         game.BasketRight = -6;
         game.DeltaTime = 3;
         game.ComboStandardArray = new[] { 3, 5, 8, 12, 16, 20 };
         game.SceneFlyDeltaTimeArray = new[] { 20, 50, 90 };
-        game.DropFor2Coin = 90;
+        // The chance of double coins, in percent (2%, as the game's comment has it); the Peanut collection raises it.
+        game.DropFor2Coin = 2;
         game.CoinRainY = 12;
         game.ExplosionPos = new Vector3(0, -1, -4);
         game.ForceRadius = 8;
-        game.Force = 8;
+        // Lightning's explosion force acts for one frame: strong enough to throw the coins near it.
+        game.Force = 300;
         game.EggFrom = new Vector3(0, 25, 0);
         game.EggTo = new Vector3(0, 16, 0);
         game.LevelUPEffectPos = new Vector3(0, 5, 0);
@@ -143,11 +150,13 @@ public static class GameScene
         game.Table = new PhysicMaterial();
         game.SceneFriction = new float[] { 0.15f, 0.15f, 0.15f, 0.15f, 0.15f, 0.15f, 0.15f, 0.15f };
 
-        // The first run's table: rows of coins from the front edge to the pusher, a few items and collections.
+        // The first run's table: rows of coins, a few items and collections. The game turns these coins 45 degrees (boxes
+        // 1.68 wide), laid 1.7 apart from over the front edge to just short of the pusher's reach (z 8.9), so that each
+        // coin dropped pushes its row on and a coin at the front over the edge.
         List<string> types = new List<string>();
         List<Vector3> places = new List<Vector3>();
-        for (float z = -10.4f; z < 8.5f; z += 1.3f)
-            for (float x = -9f; x <= 9.01f; x += 1.3f)
+        for (float z = -10.8f; z < 8f; z += 1.7f)
+            for (float x = -8.5f; x <= 8.51f; x += 1.7f)
             {
                 types.Add("1001");
                 places.Add(new Vector3(x, 0.2f, z));
@@ -164,13 +173,34 @@ public static class GameScene
         game.InitialCollectionPosition = new[] { new Vector3(0, 1.5f, 0) };
     }
 
-    // Fury's paw: a solid box that sweeps the table when the game turns it about PawStart.
+    // Fury's paw: an arm hinged at PawStart reaching to the front; the game turns it about the hinge, sweeping the table.
     static GameObject Paw(GameObject root, string name)
     {
         GameObject paw = Child(root, name, new Vector3(0, 2.5f, 6));
-        Box(paw, new Vector3(2, 3, 14), false, null, 0);
+        Box(paw, new Vector3(1.5f, 3, 12), false, null, 0).center = new Vector3(0, 0, -6);
         paw.SetActive(false);
         return paw;
+    }
+
+    // The spider (spider_control) waits above the table at its SelfPos: a trigger body that catches what it touches,
+    // its animations (the catch clip takes it down to the table and up), and its touch box (SpiderTouch, shown over
+    // the basket).
+    static spider_control Spider(GameObject root)
+    {
+        GameObject spider = Child(root, "Spider", new Vector3(0, 35, 16));
+        Box(spider, new Vector3(2.5f, 2, 2.5f), true, null, 0);
+        Animation animation = spider.AddComponent<Animation>();
+        animation["XiuXian01"].length = 3f;
+        animation["XiuXian02"].length = 3f;
+        animation["ZhuaJinBi"].length = 2f;
+        spider.AddComponent<SpiderCatchClip>();
+        spider_control control = spider.AddComponent<spider_control>();
+        control.SpiderAnimation = animation;
+        control.selfTransform = spider.transform;
+        control.SpiderTouchObj = Child(spider, "SpiderTouch");
+        Box(control.SpiderTouchObj, new Vector3(3, 3, 3), true, "SpiderTouch", FlyerLayer);
+        control.SpiderTouchObj.SetActive(false);
+        return control;
     }
 
     // A prefab whose root carries a script, and a rigid body and a box when it is a thing on the table.
@@ -198,16 +228,31 @@ public static class GameScene
         PrefabOf("Mover", typeof(SplineController), null, Vector3.zero);
     }
 
+    // The sea floor's bubbles: they rise from both sides of the table to above it.
+    static void Bubbles(SeaFloor sea)
+    {
+        sea.PaoPaoPre = new[] { Engine.Prefab("PaoPao") };
+        sea.LeftRandomXStart = -14; sea.LeftRandomXFinished = -11;
+        sea.RightRandomXStart = 11; sea.RightRandomXFinished = 14;
+        sea.RandomY = -2; sea.RandomZStart = 0; sea.RandomZFinished = 20;
+        sea.LeftRandomTargetX = -12; sea.RightRandomTargetX = 12; sea.TargetY = 25;
+        sea.FrontRandomTargetZ = 5; sea.BackRandomTargetZ = 25;
+        sea.FlyRandomTimeBegin = 3; sea.FlyRandomTimeEnd = 5;
+    }
+
     static void ScenePrefabs(int id, string scene)
     {
         Type level = scene == "SouthPole" ? typeof(SouthPole) : scene == "SeaFloor" ? typeof(SeaFloor) : typeof(GameLevel);
         GameObject main = Engine.Prefab(scene + "Main");
         Animation animation = main.AddComponent<Animation>();
+        // Its resting state, played whenever no other plays (GameLevel.PlaySceneDefault).
+        animation.clip = new AnimationClip { name = "YiBanZhuangTai" };
         GameLevel gameLevel = (GameLevel)main.AddComponent(level);
         gameLevel.MyType = (SceneType)id;
         gameLevel.SceneAnimation = animation;
         gameLevel.IsButton = true;
         Fill(gameLevel);
+        if (gameLevel is SeaFloor) Bubbles((SeaFloor)gameLevel);
 
         GameObject basket = Engine.Prefab(scene + "Basket");
         GameObject mouth = Child(basket, "BasketTrigger");

@@ -11,8 +11,6 @@ public class GameLevel : MonoBehaviour
     public bool IsButton = true;
     //场景动画，状态名就是GameAniType的名字
     public Animation SceneAnimation;
-    //场景事件中，每隔这么久通知一次关卡（如海底的FlyItem）
-    private const float SceneEventDeltaTime = 5f;
 
     //初始化关卡
     public virtual void InitializeLevel()
@@ -31,27 +29,16 @@ public class GameLevel : MonoBehaviour
         StopSceneEvent();
     }
 
-    //场景事件开始
+    //场景事件开始，通知关卡自己的事件（如海底的FlyItem）
     public virtual void SpecailEvent()
     {
         bSpecailEvent = true;
-        CancelInvoke("SceneEvent");
-        InvokeRepeating("SceneEvent", 0f, SceneEventDeltaTime);
+        SendMessage("FlyItem", SendMessageOptions.DontRequireReceiver);
     }
 
-    //场景事件结束，bSpecailEvent不复位，本关卡的事件只有一次
+    //场景事件结束，bSpecailEvent不复位，本关卡的事件只有一次；基类没有持续的事件要停
     public void StopSceneEvent()
     {
-        CancelInvoke("SceneEvent");
-    }
-
-    //游戏进行中才通知关卡自己的场景事件
-    void SceneEvent()
-    {
-        if (BCGameWorld.MyGameState == GameState.CoinGame)
-        {
-            SendMessage("FlyItem", SendMessageOptions.DontRequireReceiver);
-        }
     }
 
     //播放名字为ani的动画

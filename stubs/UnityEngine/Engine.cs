@@ -241,7 +241,7 @@ namespace UnityEngine
         // Calls a message by name as Unity does: any access level, none or one argument; an exception is logged.
         internal static bool Call(MonoBehaviour b, string name, object arg)
         {
-            MethodInfo m = Find(b.GetType(), name);
+            MethodInfo m = Find(b.GetType(), name, arg != null);
             if (m == null) return false;
             object result = Invoke(b, m, arg);
             IEnumerator routine = result as IEnumerator;
@@ -251,7 +251,7 @@ namespace UnityEngine
 
         internal static object Run(MonoBehaviour b, string name, object arg)
         {
-            MethodInfo m = Find(b.GetType(), name);
+            MethodInfo m = Find(b.GetType(), name, arg != null);
             if (m == null)
             {
                 Debug.LogError("Trying to call " + name + " on " + b.name + ": no such method");
@@ -278,14 +278,15 @@ namespace UnityEngine
             return null;
         }
 
-        static MethodInfo Find(Type type, string name)
+        // Of two overloads, the one taking an argument when there is one (Invoke's call has none).
+        static MethodInfo Find(Type type, string name, bool withArg)
         {
-            string key = type.FullName + ":" + name;
+            string key = type.FullName + ":" + name + ":" + withArg;
             MethodInfo m;
             if (methods.TryGetValue(key, out m)) return m;
             for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (MethodInfo c in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (c.Name == name && c.GetParameters().Length <= 1 && (m == null || c.GetParameters().Length > 0)) m = c;
+                    if (c.Name == name && c.GetParameters().Length <= 1 && (m == null || c.GetParameters().Length == (withArg ? 1 : 0))) m = c;
             methods[key] = m;
             return m;
         }

@@ -1,6 +1,8 @@
 // Stand-in for UnityEngine.Physics: plain physics on axis-aligned boxes. Bodies fall under gravity and move by their
-// velocity; overlaps are pushed apart along the axis of least overlap (that axis' velocity dropped); triggers and
-// solid contacts report their messages to both sides; raycasts and sphere overlaps test the boxes.
+// velocity; overlaps are pushed apart along the axis of least overlap (that axis' velocity dropped), a body pushed
+// sideways by something that does not give way passing the push on whole (a row of coins before the pusher), a body
+// whose centre is past the edge of what holds it up sliding off; triggers and solid contacts report their messages to
+// both sides; raycasts and sphere overlaps test the boxes.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,6 +12,10 @@ namespace UnityEngine
         static List<Collider> colliders = new List<Collider>();
         static List<Rigidbody> bodies = new List<Rigidbody>();
         static HashSet<long> touching = new HashSet<long>();
+        static HashSet<Rigidbody> held = new HashSet<Rigidbody>();
+        // How near two boxes must come to be pushed apart in a step, and how many passes a step makes.
+        const float Reach = 0.3f;
+        const int Passes = 8;
         static Dictionary<Collider, long> ids = new Dictionary<Collider, long>();
         static long nextId;
 
@@ -48,27 +54,41 @@ namespace UnityEngine
             }
             List<Collider> live = colliders.FindAll(Live);
             foreach (Collider c in live) c.UpdateBox();
+            // Sweep and prune: sorted by min.x, a collider is tested only against those whose x range reaches its own.
+            live.Sort((p, q) => p.min.x.CompareTo(q.min.x));
+            List<Rigidbody> attached = live.ConvertAll(c => c.attachedRigidbody);
             HashSet<long> now = new HashSet<long>();
             List<KeyValuePair<Collider, Collider>> entered = new List<KeyValuePair<Collider, Collider>>();
+            List<int> near = new List<int>();
             for (int i = 0; i < live.Count; i++)
             {
                 Collider a = live[i];
-                Rigidbody ra = a.attachedRigidbody;
-                for (int j = i + 1; j < live.Count; j++)
+                Rigidbody ra = attached[i];
+                for (int j = i + 1; j < live.Count && live[j].min.x < a.max.x + Reach; j++)
                 {
                     Collider b = live[j];
-                    Rigidbody rb = b.attachedRigidbody;
+                    if (!Overlaps(a, b, Reach)) continue;
+                    Rigidbody rb = attached[j];
                     if (ra == null && rb == null || ra == rb) continue;
                     bool dynA = ra != null && !ra.isKinematic, dynB = rb != null && !rb.isKinematic;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && !dynA && !dynB) continue;
+                    if (!trigger) { near.Add(i); near.Add(j); }
                     if (!Overlaps(a, b, trigger ? 0f : 0.01f)) continue;
                     long key = ids[a] < ids[b] ? ids[a] * 1000000 + ids[b] : ids[b] * 1000000 + ids[a];
                     now.Add(key);
                     if (!touching.Contains(key)) entered.Add(new KeyValuePair<Collider, Collider>(a, b));
-                    if (!trigger) Separate(a, ra, dynA, b, rb, dynB, dt);
                 }
             }
+            // Solid pairs near each other are pushed apart in a few passes, so that a push goes on along a row of coins.
+            held.Clear();
+            for (int k = 0; k < Passes; k++)
+                for (int n = 0; n < near.Count; n += 2)
+                {
+                    int i = near[n], j = near[n + 1];
+                    Rigidbody ra = attached[i], rb = attached[j];
+                    Separate(live[i], ra, ra != null && !ra.isKinematic, live[j], rb, rb != null && !rb.isKinematic, dt);
+                }
             touching = now;
             foreach (KeyValuePair<Collider, Collider> pair in entered) Report(pair.Key, pair.Value);
         }
@@ -81,18 +101,41 @@ namespace UnityEngine
 
         static void Separate(Collider a, Rigidbody ra, bool dynA, Collider b, Rigidbody rb, bool dynB, float dt)
         {
-            int axis = 0;
-            float best = float.MaxValue, sign = 1f;
-            for (int k = 0; k < 3; k++)
+            int axis;
+            float sign;
+            float best = Least(a, b, 1, out axis, out sign);
+            if (best <= 0) return;
+            // A body is held up only while its centre is over what holds it, else it slides off the side.
+            if (axis == 1 && (sign > 0 ? dynA && Overhangs(a, b) : dynB && Overhangs(b, a)))
+                best = Least(a, b, 2, out axis, out sign);
+            // A body pushed sideways by one that does not give way does not give way either for the rest of the step.
+            bool heldA = dynA && held.Contains(ra), heldB = dynB && held.Contains(rb);
+            float shareA = dynA && dynB ? (heldA == heldB ? 0.5f : heldA ? 0f : 1f) : dynA ? 1f : 0f;
+            Move(a, ra, shareA * best * sign, axis, dt);
+            Move(b, rb, -(1f - shareA) * best * sign, axis, dt);
+            if (axis != 1 && shareA == 1f) held.Add(ra);
+            if (axis != 1 && shareA == 0f) held.Add(rb);
+        }
+
+        // The least overlap of two boxes: its size, its axis and the way a goes out of b (step 2: x and z only).
+        static float Least(Collider a, Collider b, int step, out int axis, out float sign)
+        {
+            float best = float.MaxValue;
+            axis = 0;
+            sign = 1f;
+            for (int k = 0; k < 3; k += step)
             {
                 float up = b.max[k] - a.min[k], down = a.max[k] - b.min[k];
                 if (up < best) { best = up; axis = k; sign = 1f; }
                 if (down < best) { best = down; axis = k; sign = -1f; }
             }
-            if (best <= 0) return;
-            float shareA = dynA && dynB ? 0.5f : dynA ? 1f : 0f;
-            Move(a, ra, shareA * best * sign, axis, dt);
-            Move(b, rb, -(1f - shareA) * best * sign, axis, dt);
+            return best;
+        }
+
+        static bool Overhangs(Collider top, Collider under)
+        {
+            Vector3 c = (top.min + top.max) * 0.5f;
+            return c.x < under.min.x || c.x > under.max.x || c.z < under.min.z || c.z > under.max.z;
         }
 
         // Pushes a body out along one axis, drops its velocity into the contact, and lets a resting body's slide fade.
