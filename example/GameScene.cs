@@ -257,7 +257,9 @@ public static class GameScene
         GameObject basket = Engine.Prefab(scene + "Basket");
         GameObject mouth = Child(basket, "BasketTrigger");
         Box(mouth, new Vector3(6, 2, 6), true, null, 0);
-        Fill(mouth.AddComponent<drop_trigger>(), "audGetCoin", 3);
+        drop_trigger trigger = mouth.AddComponent<drop_trigger>();
+        Fill(trigger, "audGetCoin", 3);
+        foreach (AudioSource source in trigger.audGetCoin) source.clip = new AudioClip { name = "GetCoin" };
 
         GameObject tongue = Engine.Prefab(scene + "Tongue");
         Box(Child(tongue, "Pusher", new Vector3(0, 1.5f, 0)), new Vector3(20, 3, 10), false, null, 0);

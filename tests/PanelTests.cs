@@ -59,6 +59,8 @@ public class PanelTests
         Play.Do("press GiftPanel XButton", "press Friend XButton");
         Assert.False(gift.gameObject.activeSelf);
 
+        // The basket off: the level's reward items would otherwise win another level meanwhile.
+        BCGameWorld.Instance.SetSceneBasketState(false);
         BCGameWorld.Instance.PlayGetExp(BCGameWorld.Instance.LevelUpDic[2].Exp);
         Play.Do("wait 0.1");
         Assert.True(LevelUpAllScreenEffectPanelScript.Instance.gameObject.activeSelf);

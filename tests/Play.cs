@@ -8,12 +8,14 @@ public static class Play
 {
     public static List<string> Output = new List<string>();
 
-    // Starts the game on a save folder (a new one when none is given) and returns the folder.
+    // Starts the game on a save folder (a new one when none is given), with the same random draws each time, and
+    // returns the folder.
     public static string Start(string save = null)
     {
         save = save ?? Path.Combine(Path.GetTempPath(), "coinpusher-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(save);
         Output = new List<string>();
+        UnityEngine.Random.InitState(7);
         Program.Start(save, Output.Add);
         return save;
     }
