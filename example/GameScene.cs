@@ -123,11 +123,13 @@ public static class GameScene
         game.TongueSpeed = 5;
         game.TongueAcc = 10;
         game.TongueSpeedTime = 10;
+        // The tongue turns back at z 5 and goes back past z 12, as Fury's wait (TwoSide) reckons; its pusher's face is
+        // at its z + 4, so a push reaches z 9, the long one z 5 and the super one z -1.
         game.TongueForward = 15;
-        game.TongueBackward = 9;
-        game.TongueLong = 5;
+        game.TongueBackward = 5;
+        game.TongueLong = 1;
         // The super tongue reaches past z 0, where its coin rain (SuperLongTongueAddCoin) drops the last row.
-        game.SuperTongueSide = -1;
+        game.SuperTongueSide = -5;
         game.BasketSpeed = 5;
         game.BasketLeft = 6;
         game.BasketRight = -6;
@@ -262,7 +264,7 @@ public static class GameScene
         foreach (AudioSource source in trigger.audGetCoin) source.clip = new AudioClip { name = "GetCoin" };
 
         GameObject tongue = Engine.Prefab(scene + "Tongue");
-        Box(Child(tongue, "Pusher", new Vector3(0, 1.5f, 0)), new Vector3(20, 3, 10), false, null, 0);
+        Box(Child(tongue, "Pusher", new Vector3(0, 1.5f, 4)), new Vector3(20, 3, 10), false, null, 0);
 
         GameObject tree = Engine.Prefab(scene + "Tree");
         Box(Child(tree, "Bowl"), new Vector3(3, 3, 3), false, null, 0);

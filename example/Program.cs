@@ -36,7 +36,7 @@ public static class Program
         shownPanels.Clear();
         shownState = BCGameWorld.MyGameState;
         GameScene.Build();
-        // Widgets as a screen shows them: a destroyed one (a closed panel's) shows nothing.
+        // Widgets as they change, a hidden one's too (a closed panel keeps up with the game); a destroyed one shows nothing.
         UILabel.TextChanged = label => { if (label) output("[label] " + label.name + ": " + label.text); };
         UISprite.SpriteChanged = sprite => { if (sprite) output("[sprite] " + sprite.name + ": " + sprite.spriteName); };
         Wait(1f);

@@ -85,6 +85,7 @@ public class BCAchievementManage : MonoBehaviour {
 					{
 						
 						_Data.GetCurrentAchievementReward[(int)Achtype - 1] = true;
+						ShowAchievement((int)Achtype - 1);
 						
 						UIManager.UIEventNotify(UIEventType.AchievementReward,param);
 		
@@ -100,6 +101,7 @@ public class BCAchievementManage : MonoBehaviour {
 					if(goal >= GetAchievementNum(_Data.CurrentAchievementID[(int)Achtype - 1]))
 					{
 						_Data.GetCurrentAchievementReward[(int)Achtype - 1] = true;
+						ShowAchievement((int)Achtype - 1);
 						_Data.AchievementPross[(int)Achtype - 1] = GetAchievementNum(_Data.CurrentAchievementID[(int)Achtype - 1]);
 						UIManager.UIEventNotify(UIEventType.AchievementReward,param);
 						
@@ -162,6 +164,15 @@ public class BCAchievementManage : MonoBehaviour {
 		{
 			CheckCoinAchievement(AchievementType.CollectionLis, Num[0]);
 		}
+	}
+	
+	//成就可以领奖了: 提示成就名字, 奖励数量和奖励图标
+	void ShowAchievement(int index)
+	{
+		Achievementinfo info = AchievementInfoDic[_Data.CurrentAchievementID[index]];
+		UIEventParam param = new UIEventParam(info.Name, info.Rewardnum);
+		param.EventInfo2 = BCGameWorld.ShareBCObjManger.GetObjIcon(info.Reward);
+		UIManager.UIEventNotify(UIEventType.ShowAchievement, param);
 	}
 	
 	void Reward(int index)

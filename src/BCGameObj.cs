@@ -96,6 +96,8 @@ public class BCGameObj : MonoBehaviour
             case BCGameObjectType.Item:
                 world.HideObj(gameObject);
                 world.FallDropCoinNum++;
+                //在篮子的哪一边掉的，就在哪一边提示失误
+                UIManager.UIEventNotify(pos.x < world.GameBasket.position.x ? UIEventType.ShowLeftFail : UIEventType.ShowRightFail, null);
                 //道具有机会重新掉下来
                 if ((BCGameObjectType)Type == BCGameObjectType.Item && Random.Range(0, 100) < world.SpecialCoinFallForNewOne)
                 {

@@ -927,6 +927,7 @@ public class BCGameWorld : MonoBehaviour
         ShareTaskManage.InitWithGameWorld(this);
         _MovePre = Resources.Load("Mover") as GameObject;
 
+        InitAllCollection();
         ChangeScene(_DataPlayer.SceneID, false);
         _DropTime = Time.time;
         ChangeAllSceneCoinAndCollection();
@@ -3289,6 +3290,11 @@ public class BCGameWorld : MonoBehaviour
     public void SpiderStart()
     {
         SpiderControl.SpiderStart();
+        if (UnityEngine.Random.Range(0, 100) < OtherSpider)
+        {
+            SpiderControl.SpiderStart();
+            UIManager.UIEventNotify(UIEventType.ShowOtherSpider, new UIGiftParam((int)BCGameObjMapping.Trinket, SpiderControl.SelfPos));
+        }
     }
 
     /// <summary>

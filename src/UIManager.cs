@@ -28,7 +28,7 @@ public static class UIManager
 
     //各事件的处理函数
     private static Dictionary<UIEventType, List<UIEventHander>> _HanderDic = new Dictionary<UIEventType, List<UIEventHander>>();
-    //打开着的面板
+    //生成过的面板
     private static Dictionary<PanelName, GameObject> _PanelDic = new Dictionary<PanelName, GameObject>();
     //是否是打开面板时暂停的游戏
     private static bool _PausedByPanel;
@@ -62,15 +62,16 @@ public static class UIManager
         }
     }
 
-    //打开面板: 在游戏界面下生成Resources中同名的面板预设, 第一个面板打开时暂停游戏
+    //打开面板: 第一次打开时在游戏界面下生成Resources中同名的面板预设, 之后显示同一个面板, 第一个面板打开时暂停游戏
     public static void UIOpenPanel(PanelName panelName)
     {
         GameObject panel;
-        if (_PanelDic.TryGetValue(panelName, out panel) && IsOpen(panel))
+        _PanelDic.TryGetValue(panelName, out panel);
+        if (IsOpen(panel))
         {
             return;
         }
-        GameObject prefab = Resources.Load(panelName.ToString(), typeof(GameObject)) as GameObject;
+        GameObject prefab = IsMade(panel) ? panel : Resources.Load(panelName.ToString(), typeof(GameObject)) as GameObject;
         if (prefab == null)
         {
             Debug.Log("UIManager: no panel " + panelName);
@@ -82,23 +83,25 @@ public static class UIManager
             _PausedByPanel = BCGameWorld.MyGameState != GameState.Pause;
             BCGameWorld.GamePause();
         }
-        _PanelDic[panelName] = NGUITools.AddChild(PanelRoot(), prefab);
+        if (prefab == panel)
+        {
+            panel.SetActive(true);
+        }
+        else
+        {
+            _PanelDic[panelName] = NGUITools.AddChild(PanelRoot(), prefab);
+        }
     }
 
-    //关闭面板: 销毁面板, continueGame为true时最后一个面板关闭后继续游戏
+    //关闭面板: 隐藏面板(面板的事件处理函数还在写它), continueGame为true时最后一个面板关闭后继续游戏
     public static void UIClosePanel(PanelName panelName, bool continueGame)
     {
         GameObject panel;
-        if (!_PanelDic.TryGetValue(panelName, out panel))
+        if (!_PanelDic.TryGetValue(panelName, out panel) || !IsOpen(panel))
         {
             return;
         }
-        _PanelDic.Remove(panelName);
-        if (!IsOpen(panel))
-        {
-            return;
-        }
-        UnityEngine.Object.Destroy(panel);
+        panel.SetActive(false);
         if (!OnUIEvent && continueGame && _PausedByPanel)
         {
             _PausedByPanel = false;
@@ -112,9 +115,15 @@ public static class UIManager
         return GamePanelScript.Instance.PanelObj;
     }
 
-    //面板开着: 没被销毁, 且在当前的游戏界面下(重新开始游戏后, 上一局的面板不算)
-    private static bool IsOpen(GameObject panel)
+    //面板已生成: 没被销毁, 且在当前的游戏界面下(重新开始游戏后, 上一局的面板不算)
+    private static bool IsMade(GameObject panel)
     {
         return panel != null && panel.transform.parent == PanelRoot().transform;
+    }
+
+    //面板开着: 已生成且显示着
+    private static bool IsOpen(GameObject panel)
+    {
+        return IsMade(panel) && panel.activeSelf;
     }
 }

@@ -37,6 +37,10 @@ public class AchievementTests
         data.AchievementPross[coin] = 999;
         Basket.Catch(1001);
         Assert.True(data.GetCurrentAchievementReward[coin]);
+        // The popup: the achievement's name, its reward's number and icon.
+        Assert.True(Play.Saw("[label] NameLabel: Coin Catcher 3"));
+        Assert.True(Play.Saw("[label] NumLabel: x2"));
+        Assert.True(Play.Saw("[sprite] ICONSprite: Icon_Jewel"));
 
         Play.Do("press GamePanel AchievementButton");
         int jewel = data.Jewel;

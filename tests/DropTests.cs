@@ -67,7 +67,7 @@ public class DropTests
         }
         Assert.True(World.GotDropCoinNum + World.FallDropCoinNum > 0);
         Assert.InRange(back, 14.9f, 15.2f);
-        Assert.InRange(front, 8.8f, 9.1f);
+        Assert.InRange(front, 4.8f, 5.1f);
         Assert.True(left > 5 && right < -5, left + " " + right);
     }
 
@@ -93,7 +93,10 @@ public class DropTests
     {
         Begin();
         int coin = Data.Coin;
+        // Drop lets it fall on the basket's other side, where the miss is shown.
+        float side = World.GameBasket.GetComponentInChildren<drop_trigger>().transform.position.x > 0 ? -270f : 270f;
         GameObject lost = Drop(1001, false);
+        Assert.Equal(side, GameObject.Find("ComBoFail(Clone)").transform.localPosition.x);
         Assert.Equal(1, World.FallDropCoinNum);
         Assert.Equal(0, World.GotDropCoinNum);
         Assert.Equal(coin, Data.Coin);

@@ -26,11 +26,17 @@ public class PanelTests
         {
             Play.Do("press " + panels[i, 0] + " " + panels[i, 1]);
             Assert.True(Play.Saw("[panel] opened " + panels[i, 2] + "(Clone)"), panels[i, 2]);
+            GameObject panel = Program.OpenPanels().First(p => p.name == panels[i, 2] + "(Clone)");
             Assert.Equal(GameState.Pause, BCGameWorld.MyGameState);
             Assert.True(UIManager.OnUIEvent);
             if (panels[i, 2] == "More") continue;
             Play.Do("press " + panels[i, 2] + " XButton");
             Assert.True(Play.Saw("[panel] closed " + panels[i, 2] + "(Clone)"), panels[i, 2]);
+            // Closed, it is hidden, not destroyed, and opens again as the same panel.
+            Assert.True(panel && !panel.activeSelf);
+            Play.Do("press " + panels[i, 0] + " " + panels[i, 1]);
+            Assert.Same(panel, Program.OpenPanels().First(p => p.name == panels[i, 2] + "(Clone)"));
+            Play.Do("press " + panels[i, 2] + " XButton");
             // More's own panels close back into More: the game stays paused until More closes.
             Assert.Equal(panels[i, 0] == "More" ? GameState.Pause : GameState.CoinGame, BCGameWorld.MyGameState);
         }

@@ -90,6 +90,8 @@ public class SpecialTests
             loose = NewSince(before).Single();
         }
 
+        // Fury comes while the tongue pushes between z 9 and 11; it waits for the tongue to be back.
+        while (id == 2016 && !(world.TongueState && world.GameTongue.position.z > 9 && world.GameTongue.position.z < 11)) Play.Do("wait 0.02");
         world.SpecialCoinAction(id);
         switch (id)
         {
@@ -108,7 +110,7 @@ public class SpecialTests
             case 2023:
                 // Strech and SuperTongue: the next push reaches TongueLong or SuperTongueSide instead of TongueBackward;
                 // the super tongue rains six rows of five coins before it.
-                for (int i = 0; i < (id == 2014 ? 170 : 230); i++)
+                for (int i = 0; i < (id == 2014 ? 210 : 270); i++)
                 {
                     Play.Do("wait 0.02");
                     reach = Mathf.Min(reach, world.GameTongue.position.z);
@@ -133,7 +135,7 @@ public class SpecialTests
             case 2016:
                 // Fury: once the tongue is back, the paws turn 35 degrees about PawStart each way, then go.
                 float left = 0, right = 0;
-                for (int i = 0; i < 30 && (left == 0 || world.LeftCollide.activeSelf); i++)
+                for (int i = 0; i < 60 && (left == 0 || world.LeftCollide.activeSelf); i++)
                 {
                     Play.Do("wait 0.1");
                     left = Mathf.Max(left, Turn(world.LeftCollide));

@@ -58,4 +58,20 @@ public class SpiderTests
         Play.Do("wait 1.6");
         Assert.True(Near(spider.BasketUp, spider.transform.position));
     }
+
+    // The Trinket: by its chance (OtherSpider, in percent) a spider comes once more, and a second spider is shown.
+    [Fact]
+    public void TheTrinketsChanceBringsTheSpiderASecondTime()
+    {
+        Play.Begin();
+        BCGameWorld world = BCGameWorld.Instance;
+        world.OtherSpider = 100;
+        world.SpecialCoinAction((int)BCGameObjMapping.Penguin);
+        Assert.NotNull(GameObject.Find("OtherSpider(Clone)"));
+        Play.Do("wait 1");
+        world.SpiderControl.DropCoin();
+        Play.Do("wait 2.1");
+        Assert.True(Near(world.SpiderControl.FristPos, world.SpiderControl.transform.position));
+        Assert.Equal(2, Play.Output.Count(l => l == "[sound] Spider"));
+    }
 }

@@ -41,10 +41,13 @@ public class SupplyTests
         Assert.True(tableCoins > 100);
 
         player["MyData"] = DateTime.UtcNow.AddMinutes(-10);
+        // Peanut 5 (LV2): 4% double coins from the start.
+        player["CollectionNum"][0] = 5;
         File.WriteAllText(Path.Combine(save, "DataPlayer.json"), player.ToString());
         Play.Start(save);
         Assert.True(Play.Saw("You earned 10 coins"));
         Assert.Equal(44, BCGameWorld.Instance.PlayerCoin);
+        Assert.Equal(4f, BCGameWorld.Instance.DropFor2Coin);
         Assert.Equal(tableCoins, BCGameWorld.Instance.CoinRoot.transform.childCount - BCGameWorld.ShareBCObjManger.CollectionList.Count);
     }
 
