@@ -7,7 +7,6 @@ public abstract class UIWidget : MonoBehaviour
 
 	public float alpha
 	{
-		get { return mAlpha; }
 		set { mAlpha = value; }
 	}
 

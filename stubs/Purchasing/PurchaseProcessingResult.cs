@@ -4,6 +4,5 @@ namespace UnityEngine.Purchasing
 	public enum PurchaseProcessingResult
 	{
 		Complete,
-		Pending,
 	}
 }

@@ -32,8 +32,6 @@ namespace UnityEngine
             Engine.Output("[animation] " + gameObject.name + " plays " + name);
             return true;
         }
-        public void CrossFade(string name) { Play(name); }
-        public void Stop() { playing = null; }
 
         public bool isPlaying { get { return playing != null && (playing.wrapMode == WrapMode.Loop || Time.time - startedAt < playing.length); } }
         public bool IsPlaying(string name) { return isPlaying && playing.name == name; }

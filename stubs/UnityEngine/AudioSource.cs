@@ -7,7 +7,6 @@ namespace UnityEngine
 
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop;
 
         public bool isPlaying { get { return playing; } }
 
@@ -26,7 +25,6 @@ namespace UnityEngine
             if (playing) Engine.Output("[sound] stop " + (clip == null ? "nothing" : clip.name) + " on " + name);
             playing = false;
         }
-        public void PlayOneShot(AudioClip shot) { PlayOneShot(shot, 1f); }
         public void PlayOneShot(AudioClip shot, float volumeScale)
         {
             Engine.Output("[sound] " + (shot == null ? "nothing" : shot.name));

@@ -7,6 +7,5 @@ namespace UnityEngine
         public Rigidbody rigidbody;
         public Vector3 relativeVelocity;
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 }

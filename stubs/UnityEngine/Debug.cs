@@ -4,7 +4,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Output(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Engine.Output("Warning: " + message); }
         public static void LogError(object message) { Engine.Output("Error: " + message); }
     }
 }

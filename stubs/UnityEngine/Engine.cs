@@ -299,10 +299,6 @@ namespace UnityEngine
         {
             invocations.RemoveAll(i => i.target == b && (method == null || i.method == method));
         }
-        internal static bool IsScheduled(MonoBehaviour b, string method)
-        {
-            return invocations.Exists(i => i.target == b && i.method == method);
-        }
 
         static void RunInvocations()
         {

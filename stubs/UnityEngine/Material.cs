@@ -7,8 +7,7 @@ namespace UnityEngine
     {
         Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
-        public Color color = Color.white;
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+        public Texture mainTexture { set { SetTexture("_MainTex", value); } }
 
         public void SetTexture(string property, Texture texture) { textures[property] = texture; }
         public Texture GetTexture(string property)

@@ -9,9 +9,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Engine.Schedule(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Schedule(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.Unschedule(this, null); }
         public void CancelInvoke(string methodName) { Engine.Unschedule(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsScheduled(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -20,10 +18,5 @@ namespace UnityEngine
             IEnumerator routine = Engine.Run(this, methodName, value) as IEnumerator;
             return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
         }
-        public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

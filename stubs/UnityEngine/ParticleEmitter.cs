@@ -1,9 +1,8 @@
-// Stand-in for UnityEngine.ParticleEmitter (the legacy particles): keeps whether it emits.
+// Stand-in for UnityEngine.ParticleEmitter (the legacy particles): keeps whether it is enabled.
 namespace UnityEngine
 {
     public class ParticleEmitter : Component
     {
         public bool enabled;
-        public bool emit;
     }
 }

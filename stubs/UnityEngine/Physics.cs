@@ -20,7 +20,6 @@ namespace UnityEngine
         static long nextId;
 
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-        public const int DefaultRaycastLayers = -5;
 
         internal static void Clear() { colliders.Clear(); bodies.Clear(); touching.Clear(); ids.Clear(); }
 
@@ -174,8 +173,6 @@ namespace UnityEngine
             b.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = a, rigidbody = a.attachedRigidbody, relativeVelocity = va - vb }, SendMessageOptions.DontRequireReceiver);
         }
 
-        public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.MaxValue, DefaultRaycastLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
         {
             hit = new RaycastHit();
@@ -216,7 +213,6 @@ namespace UnityEngine
             return true;
         }
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, -1); }
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
         {
             List<Collider> found = new List<Collider>();

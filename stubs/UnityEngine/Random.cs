@@ -6,7 +6,6 @@ namespace UnityEngine
         static System.Random source = new System.Random();
 
         public static void InitState(int seed) { source = new System.Random(seed); }
-        public static int seed { set { InitState(value); } }
 
         // Integers: max exclusive; floats: max inclusive.
         public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }

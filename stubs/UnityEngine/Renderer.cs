@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         [System.NonSerialized] Material _material;
 
-        public bool enabled = true;
         public Material material { get { return _material ?? (_material = new Material()); } set { _material = value; } }
     }
 }
