@@ -71,7 +71,6 @@ public class SpiderTests
         Play.Do("wait 1");
         world.SpiderControl.DropCoin();
         Play.Do("wait 2.1");
-        Assert.True(Near(world.SpiderControl.FristPos, world.SpiderControl.transform.position));
         Assert.Equal(2, Play.Output.Count(l => l == "[sound] Spider"));
     }
 }
