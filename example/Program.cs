@@ -51,12 +51,17 @@ public static class Program
         switch (words[0])
         {
             case "tap":
-                Tap(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture));
+                float x, y;
+                if (!Number(words, 1, out x) || !Number(words, 2, out y)) return Bad(line);
+                Tap(x, y);
                 break;
             case "wait":
-                Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+                float seconds;
+                if (!Number(words, 1, out seconds)) return Bad(line);
+                Wait(seconds);
                 break;
             case "press":
+                if (words.Length < 3) return Bad(line);
                 Press(words[1], words[2]);
                 break;
             case "quit":
@@ -65,6 +70,19 @@ public static class Program
                 Engine.Output("unknown command: " + words[0]);
                 break;
         }
+        return true;
+    }
+
+    static bool Number(string[] words, int index, out float value)
+    {
+        value = 0;
+        return index < words.Length && float.TryParse(words[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value);
+    }
+
+    // A command missing its arguments, or with a word where a number goes, is reported and the game plays on.
+    static bool Bad(string line)
+    {
+        Engine.Output("bad command: " + line.Trim());
         return true;
     }
 

@@ -1146,7 +1146,7 @@ public class BCGameWorld : MonoBehaviour
         int MaxWeight = _FallDropCollectionWeightList.Count;
         for (int i = 0; i < MaxWeight; i++)
         {
-            if (random <= _FallDropCollectionWeightList[i])
+            if (random < _FallDropCollectionWeightList[i])
             {
                 return _FallDropCollectionRewardIDDic[i];
             }
@@ -1161,7 +1161,7 @@ public class BCGameWorld : MonoBehaviour
         int MaxWeight = _FallDropSpecialCoinWeightList.Count;
         for (int i = 0; i < MaxWeight; i++)
         {
-            if (random <= _FallDropSpecialCoinWeightList[i])
+            if (random < _FallDropSpecialCoinWeightList[i])
             {
                 return _FallDropSpecialCoinRewardIDDic[i];
             }
@@ -1510,7 +1510,7 @@ public class BCGameWorld : MonoBehaviour
         int MaxWeight = _ColorCoinDropList.Count;
         for (int i = 0; i < MaxWeight; i++)
         {
-            if (random <= _ColorCoinDropList[i])
+            if (random < _ColorCoinDropList[i])
             {
                 return _ColorCoinDropDic[i];
             }
@@ -2135,8 +2135,8 @@ public class BCGameWorld : MonoBehaviour
 
             }
             _CoinLightArray = null;
-            _IsLighting = false;
         }
+        _IsLighting = false;
     }
     #endregion
     #region 蜘蛛龙卷风
@@ -2848,7 +2848,7 @@ public class BCGameWorld : MonoBehaviour
                 int tsTime = ts.Minutes + ts.Hours * 60 + ts.Days * 24 * 60;
                 if (tsTime < 0)
                 {
-                    return;
+                    UIManager.UIEventNotify(UIEventType.ShowNoCoinWelcomePanel, null);
                 }
                 else if (tsTime == 0)
                 {
@@ -3260,7 +3260,7 @@ public class BCGameWorld : MonoBehaviour
         float[] vector3Num = new float[3];
         for (int i = 0; i < 3; i++)
         {
-            vector3Num[i] = float.Parse(vector3[i]);
+            vector3Num[i] = float.Parse(vector3[i], System.Globalization.CultureInfo.InvariantCulture);
         }
         return new Vector3(vector3Num[0], vector3Num[1], vector3Num[2]);
     }
@@ -3393,7 +3393,7 @@ public class BCGameWorld : MonoBehaviour
             Vector3 po = new Vector3(0, 20f, 0);
             SpecialEventQueue.Enqueue(GetLevelUPRewardID());
             int id = GetSpecialLevelUPRewardID();
-            if (id != 0)
+            if (id > 0)
             {
                 SpecialEventQueue.Enqueue(id);
             }
@@ -3576,7 +3576,7 @@ public class BCGameWorld : MonoBehaviour
                 int maxWeight = SceneFlyWeightDic[i].Count;
                 for (index = 0; index < maxWeight; index++)
                 {
-                    if (random <= SceneFlyWeightDic[i][index])
+                    if (random < SceneFlyWeightDic[i][index])
                     {
                         return SceneFlyDic[i].RewardList[index].ItemID;
                     }
@@ -3689,6 +3689,10 @@ public class BCGameWorld : MonoBehaviour
         {
             View = new BannerView("YOUR_IOS_BANNER_AD_UNIT_ID", AdSize.SmartBanner, AdPosition.Bottom);
         }
+        else
+        {
+            return;
+        }
         AdRequest request = new AdRequest.Builder().Build();
         View.LoadAd(request);
         View.OnAdFailedToLoad += OnAdFailedToLoad;
@@ -3722,6 +3726,10 @@ public class BCGameWorld : MonoBehaviour
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
             interstitial = new InterstitialAd("YOUR_IOS_INTERSTITIAL_AD_UNIT_ID");
+        }
+        else
+        {
+            return;
         }
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
@@ -3768,7 +3776,7 @@ public class BCGameWorld : MonoBehaviour
 
 	public void Show()
     {
-        if (interstitial.IsLoaded())
+        if (interstitial != null && interstitial.IsLoaded())
         {
             interstitial.Show();
         }

@@ -230,7 +230,7 @@ public class BCObjManager : MonoBehaviour
 			_Obj.GetComponent<Renderer> ().material.SetTexture ("_MainTex", BCResourcesLoader.GetTexRes (GetModOrTextureName (id)));
 			break;
 		case BCGameObjectType.Jewel:
-			break;
+			return null;
 		case BCGameObjectType.Collection:
 			_Obj = Instantiate(BCResourcesLoader.GetGameModRes (GetModOrTextureName (id)), po, Quaternion.Euler (new Vector3 (270, 0, 0))) as GameObject;
 			_Obj.transform.parent=_BCGameObjRoot.transform;

@@ -62,6 +62,7 @@ public class BCPausePlayer : MonoBehaviour
 	public static void Play (ParticleSystem[] p)
 	{
 		Instance._MyParticle = p;
+		Instance._IsParticle = true;
 	}
 
 	public static void StopPlayAni ()

@@ -32,7 +32,7 @@ public class BCResourcesLoader : MonoBehaviour
 	//获取预设资源
 	public static GameObject GetGameModRes(string name)
 	{
-		return Instance.GameObjecResDic[name];
+		return Instance.GameObjecResDic.ContainsKey(name) ? Instance.GameObjecResDic[name] : null;
 	}
 
     void Loading()  //读取JSON文件

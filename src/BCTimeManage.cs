@@ -53,6 +53,7 @@ public class BCTimer
     public event EventHandler tick;
 
     private bool b_Tricking;
+    private bool b_Stopped;
     private float f_CurTime;
     private float f_TriggerTime;
 
@@ -95,6 +96,7 @@ public class BCTimer
     /// </summary>
     public void Stop()
     {
+        b_Stopped = b_Stopped || b_Tricking;
         b_Tricking = false;
     }
 	/// <summary>
@@ -103,7 +105,8 @@ public class BCTimer
 
 	public void Continue()
 	{
-		b_Tricking = true;
+		b_Tricking = b_Tricking || b_Stopped;
+		b_Stopped = false;
 	}
 
     /// <summary>

@@ -119,6 +119,7 @@ public class LevelUPReward
 					this.SpecialList.Add (para);
 				}
 			}
+		}
 			
 			Strtemp = string.Empty;
 			IsChange = false;
@@ -139,7 +140,6 @@ public class LevelUPReward
 					this.UnlockList.Add (int.Parse (Strtemp));
 				}
 			}
-		}
 		
 		Strtemp = string.Empty;
 		IsChange = false;
@@ -149,7 +149,7 @@ public class LevelUPReward
 			string str = c.CoinDrop.Substring (i, 1);
 			if (str.Equals ("@")) {
 				IsChange = true;
-				Cpara.Angle = int.Parse (Strtemp);
+				Cpara.Angle = float.Parse (Strtemp, System.Globalization.CultureInfo.InvariantCulture);
 			}
 			if (str.Equals ("|")) {
 				IsChange = true;

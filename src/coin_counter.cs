@@ -29,6 +29,7 @@ public class coin_counter : MonoBehaviour {
 	public float deltaDropTime;
 	public int deltaDropTimeCons = 200;
 	public float lastDropTime;
+	public float lastDropPos;
 	public float firstDropTime;
 	public int coinTotalDeltaTime;
 	public float timeToSystemRegen;
@@ -40,11 +41,11 @@ public class coin_counter : MonoBehaviour {
 	public float lastTotalTime;
 
 	public List<Transform> CoinListInScene = new List<Transform>();
-	public ArrayList arrOnTable;
-	public ArrayList arrUseable;
-	public ArrayList tableSpecailCoinTag;
-	public ArrayList tableSpecailCoinType;
-	public ArrayList tableSpecailCoinPosition;
+	public ArrayList arrOnTable = new ArrayList();
+	public ArrayList arrUseable = new ArrayList();
+	public ArrayList tableSpecailCoinTag = new ArrayList();
+	public ArrayList tableSpecailCoinType = new ArrayList();
+	public ArrayList tableSpecailCoinPosition = new ArrayList();
 	private coin_property scriptCoinProp;
 	private collection_counter scriptCollectionCounter;
 	private scene_control scriptSceneControl;
@@ -365,6 +366,7 @@ public class coin_counter : MonoBehaviour {
 			while(cc == Type){
 				cc = UnityEngine.Random.Range(0,arrOnTable.Count - 1);
 			}
+			choosingCounter = 0;
 			GameObject newCoin = ChooseTheCoin(cc,arrOnTable);
 			ChangeCoin(newCoin,Type);
 		}
@@ -469,7 +471,7 @@ public class coin_counter : MonoBehaviour {
 		{
 			if(myCoinNum>0)
 			{
-				int coinNeed = 5-coinUseable;
+				int coinNeed = Mathf.Min(5-coinUseable, myCoinNum);
 				if(coinNeed >0) {
 					coinUseable += coinNeed;
 				}

@@ -76,7 +76,7 @@ public class coin_property : MonoBehaviour {
 				}else if(Time.time -scriptCoinCounter.lastDropTime <= scriptCoinCounter.deltaDropTime){
 					scriptCoinCounter.lastDropTime = Time.time;
 					scriptCoinCounter.dropCount ++;
-					scriptCoinCounter.lastDropTime = transform.position.x;
+					scriptCoinCounter.lastDropPos = transform.position.x;
 				}
 				
 				////Update data Field

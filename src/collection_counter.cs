@@ -15,9 +15,9 @@ public class collection_counter : MonoBehaviour {
 	public int LevelUpNum = 5;
 	public int[] CollectionEffect = new int[collectionTypeNumber+1];
 	
-	public ArrayList tableCollectionTag;
-	public ArrayList tableCollectionType;
-	public ArrayList tableCollectionPosition;
+	public ArrayList tableCollectionTag = new ArrayList();
+	public ArrayList tableCollectionType = new ArrayList();
+	public ArrayList tableCollectionPosition = new ArrayList();
 	public int newCollectionType; //To indicate next generated collection's type
 	public int tableCollectionNum;
 	public int gotBookNum;

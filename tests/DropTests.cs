@@ -49,6 +49,11 @@ public class DropTests
         Assert.Contains("[label] CoinLabel: " + (coin - 1), Play.Output);
         Vector3 at = Things().Except(before).Single().transform.position;
         Assert.True(Mathf.Abs(at.x) < 0.1f && at.y >= 10.5f && Mathf.Abs(at.z - 12) < 0.2f, at.ToString());
+
+        // The jewel (4001) has no object of its own: asked for one, the factory makes none and leaves the coin as it was.
+        BCGameObj coinMade = Things().Except(before).Single();
+        Assert.Null(BCGameWorld.ShareBCObjManger.BCGameObjFactory(4001, at, Vector3.zero, Vector3.zero));
+        Assert.Equal(1001, coinMade.ID);
     }
 
     [Fact]
@@ -137,6 +142,10 @@ public class DropTests
         Assert.Contains("[label] LevelLabel: LV2", Play.Output);
         Assert.Equal(0f, World.LevelFilledSprite.fillAmount);
         Assert.Single(seen);
+
+        // A level's row that unlocks things without a special reward still lists them.
+        LevelUPReward row = new LevelUPReward(new LevelJson { Level = 9, Reward = "2012;1@100", Special = "", Unlock = "3;4", CoinDrop = "0@100" });
+        Assert.Equal(new[] { 3, 4 }, row.UnlockList);
     }
 
     [Fact]

@@ -78,6 +78,12 @@ public class OlderScriptsTests
         Assert.Equal(purse - 4, counter.myCoinNum);
         Play.Do("wait 1.1");
         Assert.Equal(purse - 3, counter.myCoinNum);
+        // With one coin in the purse, the refill gives that one.
+        counter.coinUseable = 0;
+        counter.myCoinNum = 1;
+        Play.Do("wait 1");
+        Assert.Equal(1, counter.coinUseable);
+        Assert.Equal(0, counter.myCoinNum);
 
         // Special actions go to the game through scene_control: the tree, the south pole.
         int before = Play.Output.Count;
@@ -94,10 +100,27 @@ public class OlderScriptsTests
         Assert.True(counter.showSpiderHelper);
         Assert.DoesNotContain(Play.Since(start), l => l.StartsWith("Error"));
 
-        // The earthquake shakes the camera through CameraControl; its coins' part needs coin_counter.arrOnTable,
-        // an ArrayList that no file of the first commit creates.
+        // The earthquake shakes the camera through CameraControl, and the coins listed on the table with it.
         Quaternion angle = camera.transform.rotation;
-        Assert.Throws<NullReferenceException>(() => shaking.SceneEarthquake());
+        shaking.SceneEarthquake();
         Assert.NotEqual(angle, camera.transform.rotation);
+
+        // A collection generated after the start is listed on the table.
+        GameObject book = Engine.Prefab("OldBook");
+        book.AddComponent<collection_property>();
+        book.AddComponent<ParticleEmitter>();
+        collections.prefabCollection = new[] { book };
+        collections.NewCollection(new Vector3(0, 20, 12), Quaternion.identity, 0);
+        Assert.Equal(new object[] { 0 }, collections.tableCollectionType.ToArray());
+
+        // A special coin goes onto a table coin found by its tag; the misses of one placing don't stop the next.
+        counter.arrOnTable.AddRange(new[] { "Gone0", "Gone1", "Gone2" });
+        counter.AddNewSpecailCoin(1, 6);
+        coin_property onTable = counter.CoinRoot.GetComponentInChildren<coin_property>();
+        onTable.gameObject.tag = "Table0";
+        counter.arrOnTable.Clear();
+        counter.arrOnTable.AddRange(new[] { "Table0", "Table0", "Table0" });
+        counter.AddNewSpecailCoin(1, 6);
+        Assert.Equal(6, onTable.coinType);
     }
 }

@@ -37,6 +37,8 @@ public class SceneTests
         Assert.Contains("[animation] PyramidMain(Clone) plays YiBanZhuangTai", seen);
         Assert.Contains("[sprite] LevelFilledSprite: EU-A1-23", seen);
         Assert.Contains("[sprite] LevelBackGroundSprite: EU-A1-22", seen);
+        // A part that no asset entry holds is null, for the scene manager to go without it.
+        Assert.Null(BCResourcesLoader.GetGameModRes("PyramidNoSuchPart"));
 
         // The scene's own tree and animation answer the items.
         world.SpecialCoinAction((int)BCGameObjMapping.Tree);

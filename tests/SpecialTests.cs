@@ -92,6 +92,13 @@ public class SpecialTests
 
         // Fury comes while the tongue pushes between z 9 and 11; it waits for the tongue to be back.
         while (id == 2016 && !(world.TongueState && world.GameTongue.position.z > 9 && world.GameTongue.position.z < 11)) Play.Do("wait 0.02");
+        // Lightning while the big coin is on throws nothing; the lightning after it still throws.
+        if (id == 2018)
+        {
+            world.IsBigCoin = true;
+            world.SpecialCoinAction(id);
+            world.IsBigCoin = false;
+        }
         world.SpecialCoinAction(id);
         switch (id)
         {

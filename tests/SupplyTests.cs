@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -44,11 +45,22 @@ public class SupplyTests
         // Peanut 5 (LV2): 4% double coins from the start.
         player["CollectionNum"][0] = 5;
         File.WriteAllText(Path.Combine(save, "DataPlayer.json"), player.ToString());
-        Play.Start(save);
+        // On a phone whose numbers take a decimal comma, the table's coins come back where they were.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Play.Start(save);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
         Assert.True(Play.Saw("You earned 10 coins"));
         Assert.Equal(44, BCGameWorld.Instance.PlayerCoin);
         Assert.Equal(4f, BCGameWorld.Instance.DropFor2Coin);
         Assert.Equal(tableCoins, BCGameWorld.Instance.CoinRoot.transform.childCount - BCGameWorld.ShareBCObjManger.CollectionList.Count);
+        Assert.All(BCGameWorld.Instance.CoinRoot.transform.Cast<UnityEngine.Transform>(), t => Assert.InRange(t.position.y, -1f, 5f));
     }
 
     [Fact]
@@ -62,5 +74,15 @@ public class SupplyTests
         Play.Start(save);
         Assert.True(Play.Saw("You earned 45 coins"));
         Assert.Equal(80, BCGameWorld.Instance.PlayerCoin);
+
+        // A save stamped later than the phone's clock: the welcome comes with no coins, and play starts.
+        Program.Quit();
+        player = JObject.Parse(File.ReadAllText(Path.Combine(save, "DataPlayer.json")));
+        player["MyData"] = DateTime.UtcNow.AddDays(2);
+        player["Coin"] = 30;
+        File.WriteAllText(Path.Combine(save, "DataPlayer.json"), player.ToString());
+        Play.Begin(save);
+        Assert.Equal(GameState.CoinGame, BCGameWorld.MyGameState);
+        Assert.Equal(30, BCGameWorld.Instance.PlayerCoin);
     }
 }

@@ -30,5 +30,14 @@ public class TimerTests
         manager.ContinueTimerTask();
         for (int i = 0; i < 6; i++) { Engine.Frame(0.1f); manager.Loop(); }
         Assert.Equal(2, ticks);
+
+        // A pause and a resume start neither a timer that has ticked nor one never started.
+        int unstartedTicks = 0;
+        manager.AddTimerTask(new BCTimer(0.5f, () => unstartedTicks++));
+        manager.StopTimerTask();
+        manager.ContinueTimerTask();
+        for (int i = 0; i < 10; i++) { Engine.Frame(0.1f); manager.Loop(); }
+        Assert.Equal(2, ticks);
+        Assert.Equal(0, unstartedTicks);
     }
 }

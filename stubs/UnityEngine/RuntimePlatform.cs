@@ -4,6 +4,7 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         IPhonePlayer,
-        Android
+        Android,
+        WindowsEditor
     }
 }
