@@ -47,11 +47,11 @@ public class DropTests
         Assert.Equal(coin - 1, Data.Coin);
         Assert.Equal(registered - 1, Data.CoinUsed);
         Assert.Contains("[label] CoinLabel: " + (coin - 1), Play.Output);
-        Vector3 at = Things().Except(before).Single().transform.position;
+        BCGameObj coinMade = Things().Except(before).Single();
+        Vector3 at = coinMade.transform.position;
         Assert.True(Mathf.Abs(at.x) < 0.1f && at.y >= 10.5f && Mathf.Abs(at.z - 12) < 0.2f, at.ToString());
 
         // The jewel (4001) has no object of its own: asked for one, the factory makes none and leaves the coin as it was.
-        BCGameObj coinMade = Things().Except(before).Single();
         Assert.Null(BCGameWorld.ShareBCObjManger.BCGameObjFactory(4001, at, Vector3.zero, Vector3.zero));
         Assert.Equal(1001, coinMade.ID);
     }
