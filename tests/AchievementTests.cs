@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J12: achievements: progress from catches; a claim pays and moves along the chain, or completes it.
+// Achievements: progress from catches; a claim pays and moves along the chain, or completes it.
 public class AchievementTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J23: a bear, placed as its host would (nothing in the game creates one), hit by the game's coins.
+// A bear, placed as its host would (nothing in the game creates one), hit by the game's coins.
 public class BearTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J13: collections: the first find, counts and levels with their effects, the Items panel and selling.
+// Collections: the first find, counts and levels with their effects, the Items panel and selling.
 public class CollectionTests
 {
     [Fact]

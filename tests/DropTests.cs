@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J2: a tap drops a coin; J4: the pusher and the basket; J5: what the basket catches pays; J6: what misses is lost.
+// A tap drops a coin; the pusher and the basket; what the basket catches pays; what misses is lost.
 public class DropTests
 {
     static BCGameWorld World { get { return BCGameWorld.Instance; } }
@@ -38,7 +38,7 @@ public class DropTests
     }
 
     [Fact]
-    public void J2_ATapDropsACoinWhereTappedForACoinAndARegisteredCoin()
+    public void ATapDropsACoinWhereTappedForACoinAndARegisteredCoin()
     {
         Begin();
         int coin = Data.Coin, registered = Data.CoinUsed;
@@ -57,7 +57,7 @@ public class DropTests
     }
 
     [Fact]
-    public void J4_ThePusherSweepsTheBasketSlidesAndATapPushesACoinOverTheEdge()
+    public void ThePusherSweepsTheBasketSlidesAndATapPushesACoinOverTheEdge()
     {
         Begin();
         float back = 0, front = 100, left = 0, right = 0;
@@ -77,7 +77,7 @@ public class DropTests
     }
 
     [Fact]
-    public void J5_ACoinFallingIntoTheBasketPaysACoinExpAndAchievementProgress()
+    public void ACoinFallingIntoTheBasketPaysACoinExpAndAchievementProgress()
     {
         Begin();
         World.DropFor2Coin = -1;
@@ -94,7 +94,7 @@ public class DropTests
     }
 
     [Fact]
-    public void J6_ACoinMissingTheBasketIsLostUnpaid()
+    public void ACoinMissingTheBasketIsLostUnpaid()
     {
         Begin();
         int coin = Data.Coin;

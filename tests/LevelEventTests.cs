@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J24: the sea floor's and the south pole's special events, once a scene has lasted 25 s.
+// The sea floor's and the south pole's special events, once a scene has lasted 25 s.
 public class LevelEventTests
 {
     [Fact]

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static Placeholders;
 
-// J26: the older GameController scripts, placed as the host of that older scene would, beside the running game.
+// The older GameController scripts, placed as the host of that older scene would, beside the running game.
 public class OlderScriptsTests
 {
     [Fact]
@@ -15,7 +15,7 @@ public class OlderScriptsTests
         int start = Play.Output.Count;
         GameObject coin = Engine.Prefab("OldCoin");
         coin.AddComponent<Rigidbody>();
-        Box(coin, new Vector3(2.6f, 0.4f, 2.6f), false, null, 11);
+        Box(coin, new Vector3(2.6f, 0.4f, 2.6f), false, null, GameScene.CoinLayer);
         coin.AddComponent<Renderer>();
         coin.AddComponent<coin_property>();
         GameObject camera = Camera.main.gameObject;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J16 panels, J21 pause, J14 the bag's scene buttons.
+// Panels, pause, the bag's scene buttons.
 public class PanelTests
 {
     static int sTaskRemains;

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J8: the scenes; J9: the flyers and their gifts.
+// The scenes; the flyers and their gifts.
 public class SceneTests
 {
     static BCGameWorld World { get { return BCGameWorld.Instance; } }

@@ -4,7 +4,7 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-// J17 music and sound, J18 help, J20 ads and analytics.
+// Music and sound, help, ads and analytics.
 public class SettingsTests
 {
     [Fact]

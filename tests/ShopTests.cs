@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// J15 the shop, J19 the jewel panel's video.
+// The shop, the jewel panel's video.
 public class ShopTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J7: what a special item does when it reaches BCGameWorld.SpecialCoinAction; MiniItween, which moves them.
+// What a special item does when it reaches BCGameWorld.SpecialCoinAction; MiniItween, which moves them.
 public class SpecialTests
 {
     static BCGameWorld World { get { return BCGameWorld.Instance; } }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J10: the spider.
+// The spider.
 public class SpiderTests
 {
     static bool Near(Vector3 a, Vector3 b) { return Vector3.Distance(a, b) < 0.01f; }

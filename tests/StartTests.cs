@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J1: the start, from the loading scene to play.
+// The start, from the loading scene to play.
 public class StartTests
 {
     [Fact]

@@ -5,7 +5,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-// J3: the registered coins and the free coin; J22: what a quit saves and the next start brings back.
+// The registered coins and the free coin; what a quit saves and the next start brings back.
 public class SupplyTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J11: random tasks: a timed task over its object, paid when the object is caught, failed when time runs out.
+// Random tasks: a timed task over its object, paid when the object is caught, failed when time runs out.
 public class TaskTests
 {
     // Moves the game's clock on (tasks wait and count down by Time.time) and runs a frame.

@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// J25: BCTimeManager's timers on the engine's time.
+// BCTimeManager's timers on the engine's time.
 public class TimerTests
 {
     [Fact]
