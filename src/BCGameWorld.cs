@@ -777,13 +777,13 @@ public class BCGameWorld : MonoBehaviour
     /// </summary>
     private List<int> CoinDropAngleWeight;
     /// <summary>
-    /// The loadtime1.
+    /// The banner load time.
     /// </summary>
-    private int loadtime1;
+    private int bannerLoadTime;
     /// <summary>
-    /// The loadtime2.
+    /// The interstitial load time.
     /// </summary>
-    private int loadtime2;
+    private int interstitialLoadTime;
 
     /// <summary>
     /// The face time.
@@ -1052,7 +1052,7 @@ public class BCGameWorld : MonoBehaviour
         CancelInvoke("TreeDown");
         CancelInvoke("TreeActive");
         GameTree.SetActive(true);
-        var _Tem = MiniItween.MoveTo(GameTree, new Vector3(0, 2.5f, -7), 2f, MiniItween.EasingType.Linear);
+        MiniItween.MoveTo(GameTree, new Vector3(0, 2.5f, -7), 2f, MiniItween.EasingType.Linear);
         Invoke("TreeDown", 7f);
     }
     /// <summary>
@@ -1061,7 +1061,7 @@ public class BCGameWorld : MonoBehaviour
     public void TreeDown()
     {
         _IsTreeUp = false;
-        var _Tem = MiniItween.MoveTo(GameTree, new Vector3(0, -10, -7), 2F, MiniItween.EasingType.Linear);
+        MiniItween.MoveTo(GameTree, new Vector3(0, -10, -7), 2F, MiniItween.EasingType.Linear);
 
         if (_CurrentGameLevel.MyType == SceneType.RainForest)
         {
@@ -1343,38 +1343,38 @@ public class BCGameWorld : MonoBehaviour
     {
         while (DropQueue.Count != 0)
         {
-            BCGameObj _tem;
+            BCGameObj dropObj;
 
-            _tem = DropQueue.Dequeue().GetComponent<BCGameObj>();
+            dropObj = DropQueue.Dequeue().GetComponent<BCGameObj>();
 
-            int value = _tem.Value;
+            int value = dropObj.Value;
             //经验值
-            PlayGetExp(_tem.Exp);
-            if (_tem.State == (int)ObjState.SpawnPointDouShu || _tem.State == (int)ObjState.SpawnPointArrow)
+            PlayGetExp(dropObj.Exp);
+            if (dropObj.State == (int)ObjState.SpawnPointDouShu || dropObj.State == (int)ObjState.SpawnPointArrow)
             {
-                if (ShareTaskManage.CheckTask(_tem.ID))
+                if (ShareTaskManage.CheckTask(dropObj.ID))
                 {
-                    UIManager.UIEventNotify(UIEventType.ShowRandomGiftUI, new UIGiftParam(1001, _tem.transform.position));
+                    UIManager.UIEventNotify(UIEventType.ShowRandomGiftUI, new UIGiftParam((int)BCGameObjMapping.Coin, dropObj.transform.position));
                 }
             }
-            if (_tem.tag == "Coin")
+            if (dropObj.tag == "Coin")
             {
                 GotDropCoinNum++;
-                if (_tem.ID == 1006)
+                if (dropObj.ID == GlobalDefine.Value100Coin)
                 {
                     IsBigCoin = false;
                     PlayerGetCoin(value);
-                    Destroy(_tem.gameObject, 2);
+                    Destroy(dropObj.gameObject, 2);
                     continue;
 
                 }
-                else if (_tem.ID < 2001)//2进下落2001之前是正常掉落物体，之后是场景掉落物体
+                else if (dropObj.ID < 2001)//2进下落2001之前是正常掉落物体，之后是场景掉落物体
                 {
                     int doubleValue = GetDropCoinDoubleVaule();
                     value = value * doubleValue;//这里加上了2倍物体
                     if (doubleValue == 2)
                     {
-                        UIManager.UIEventNotify(UIEventType.ShowDropTwoCoin, new UIGiftParam(0, _tem.transform.position));
+                        UIManager.UIEventNotify(UIEventType.ShowDropTwoCoin, new UIGiftParam(0, dropObj.transform.position));
                     }
                 }
 
@@ -1396,34 +1396,34 @@ public class BCGameWorld : MonoBehaviour
                 }
                 #endregion
             }
-            else if (_tem.tag == "Gift")
+            else if (dropObj.tag == "Gift")
             {
                 int giftID = GetSceneFlyReward();
                 ShareBCObjManger.BCGameObjFactory(giftID, RewardCoinPosArray[0], _CoinRo, Vector3.zero);
-                UIManager.UIEventNotify(UIEventType.ShowGiftUI, new UIGiftParam(giftID, _tem.transform.position));
-                Destroy(_tem.gameObject, 2);
+                UIManager.UIEventNotify(UIEventType.ShowGiftUI, new UIGiftParam(giftID, dropObj.transform.position));
+                Destroy(dropObj.gameObject, 2);
                 continue;
             }
 
             PlayerGetCoin(value);
 
-            switch ((BCGameObjectType)_tem.Type)
+            switch ((BCGameObjectType)dropObj.Type)
             {
                 case BCGameObjectType.Coin:
-                    ShareAchievement.CheckCoinAchievement(AchievementType.Coin, _tem.Type);
-                    ShareAchievement.CheckCoinAchievement(AchievementType.CoinMiddle, _tem.Type);
-                    ShareAchievement.CheckCoinAchievement(AchievementType.CoinHight, _tem.Type);
-                    HideObj(_tem.gameObject);
+                    ShareAchievement.CheckCoinAchievement(AchievementType.Coin, dropObj.Type);
+                    ShareAchievement.CheckCoinAchievement(AchievementType.CoinMiddle, dropObj.Type);
+                    ShareAchievement.CheckCoinAchievement(AchievementType.CoinHight, dropObj.Type);
+                    HideObj(dropObj.gameObject);
                     break;
                 case BCGameObjectType.Item:
-                    ShareAchievement.CheckCoinAchievement(AchievementType.ItemCoin, _tem.Type);
-                    SpecialEventQueue.Enqueue(_tem.ID);
-                    HideObj(_tem.gameObject);
+                    ShareAchievement.CheckCoinAchievement(AchievementType.ItemCoin, dropObj.Type);
+                    SpecialEventQueue.Enqueue(dropObj.ID);
+                    HideObj(dropObj.gameObject);
                     break;
                 case BCGameObjectType.Collection:
-                    ShareAchievement.CheckCoinAchievement(AchievementType.Collecton, _tem.Type);
-                    PlayerAddCollection(_tem.ID);
-                    DestroyObj(_tem.gameObject);
+                    ShareAchievement.CheckCoinAchievement(AchievementType.Collecton, dropObj.Type);
+                    PlayerAddCollection(dropObj.ID);
+                    DestroyObj(dropObj.gameObject);
                     break;
                 case BCGameObjectType.Jewel:
 
@@ -2027,7 +2027,7 @@ public class BCGameWorld : MonoBehaviour
     /// </summary>
     public void BigCoin()
     {
-        AddCoin(1005, new Vector3(0, 15f, 18f), Vector3.zero);
+        AddCoin(GlobalDefine.Value10Coin, new Vector3(0, 15f, 18f), Vector3.zero);
         BCSoundPlayer.Play(MusicEnum.BigCoin);
     }
 
@@ -2215,10 +2215,10 @@ public class BCGameWorld : MonoBehaviour
         InvokeRepeating("CameraShaking", 0.12f, 0.04f);
         InvokeRepeating("Shaking", 0.12f, 0.8f);
         Invoke("RsetCamera", 1.3f);
-        GameObject tem1 = (GameObject)Instantiate(EarthquakeObj, new Vector3(-11, 9, 5), Quaternion.identity);
-        GameObject tem2 = (GameObject)Instantiate(EarthquakeObj, new Vector3(11, 9, 5), Quaternion.identity);
-        Destroy(tem1, 2f);
-        Destroy(tem2, 2f);
+        GameObject leftQuake = (GameObject)Instantiate(EarthquakeObj, new Vector3(-11, 9, 5), Quaternion.identity);
+        GameObject rightQuake = (GameObject)Instantiate(EarthquakeObj, new Vector3(11, 9, 5), Quaternion.identity);
+        Destroy(leftQuake, 2f);
+        Destroy(rightQuake, 2f);
     }
 
     /// <summary>
@@ -2344,8 +2344,8 @@ public class BCGameWorld : MonoBehaviour
         else
         {
             _TwoSide = true;
-            GameObject tem = (GameObject)Instantiate(FuryObj, new Vector3(0, 0, 0), Quaternion.identity);
-            Destroy(tem, 2f);
+            GameObject fury = (GameObject)Instantiate(FuryObj, new Vector3(0, 0, 0), Quaternion.identity);
+            Destroy(fury, 2f);
             StartCoroutine("WaitTwoSide");
         }
     }
@@ -2913,7 +2913,6 @@ public class BCGameWorld : MonoBehaviour
                 if (_SceneFlyCreateCount == SceneFlyDeltaTimeArray.Length - 1)
                 {
                     _SceneFlyCreateCount = SceneFlyDeltaTimeArray.Length - 1;
-                    int tem = SceneFlyDeltaTimeArray[_SceneFlyCreateCount];
                     SceneFlyDeltaTimeArray[_SceneFlyCreateCount] = SceneFlyDeltaTimeArray[_SceneFlyCreateCount] + _SceneFlyTimeMax;
                 }
                 else
@@ -3026,7 +3025,7 @@ public class BCGameWorld : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         switch (id)
         {
-            case 0:
+            case (int)SceneType.RainForest:
                 LevelFilledSprite.spriteName = "EU-A1-19";
                 LevelBackGroundSprite.spriteName = "EU-A1-18";
                 break;
@@ -3203,7 +3202,7 @@ public class BCGameWorld : MonoBehaviour
             {
                 Destroy(_MoveObj);
             }
-            _MoveObj = (GameObject)GameObject.Instantiate(_MovePre);
+            _MoveObj = GameObject.Instantiate(_MovePre);
             _MoveObj.transform.parent = CoinGameRoot.transform;
 
             PlayAnimations(GameAniType.ZuoYouPiao);
@@ -3221,7 +3220,7 @@ public class BCGameWorld : MonoBehaviour
         }
 
         int id = GetRandomSceneFlyObjID();
-        _FlyObj = (GameObject)GameObject.Instantiate(ShareGameSceneManage.GetSceneFly(id));
+        _FlyObj = GameObject.Instantiate(ShareGameSceneManage.GetSceneFly(id));
         StartCoroutine(playsound(id));
         _FlyGift = true;
         if (_MoveObj != null)
@@ -3310,19 +3309,19 @@ public class BCGameWorld : MonoBehaviour
     /// <summary>
     /// Creates the level U gift.
     /// </summary>
-    public void CreateLvUpGift(List<int> id)
+    public void CreateLvUpGift(List<int> giftIDList)
     {
-        GameObject tem = GameObject.Instantiate(GiftObj, new Vector3(0, 15f, 0), Quaternion.Euler(Vector3.zero)) as GameObject;
-        BCGift temscript = tem.GetComponent<BCGift>();
-        temscript.GiftIDList = id;
+        GameObject gift = GameObject.Instantiate(GiftObj, new Vector3(0, 15f, 0), Quaternion.Euler(Vector3.zero)) as GameObject;
+        BCGift giftScript = gift.GetComponent<BCGift>();
+        giftScript.GiftIDList = giftIDList;
     }
 
     public void CreateFlyGift()
     {
         if (_FlyGift)
         {
-            GameObject tem = GameObject.Instantiate(GiftObj, new Vector3(_FlyObj.transform.position.x, _FlyObj.transform.position.y, _FlyObj.transform.position.z), Quaternion.Euler(new Vector3(270, 0, 0))) as GameObject;
-            tem.transform.parent = CoinRoot.transform;
+            GameObject gift = GameObject.Instantiate(GiftObj, new Vector3(_FlyObj.transform.position.x, _FlyObj.transform.position.y, _FlyObj.transform.position.z), Quaternion.Euler(new Vector3(270, 0, 0))) as GameObject;
+            gift.transform.parent = CoinRoot.transform;
             _FlyGift = false;
         }
     }
@@ -3366,8 +3365,8 @@ public class BCGameWorld : MonoBehaviour
     /// </summary>
     public void CreateLevelUPEffect()
     {
-        GameObject tem = Instantiate(LevelEffectObj, LevelUPEffectPos, Quaternion.Euler(Vector3.zero)) as GameObject;
-        Destroy(tem, 4f);
+        GameObject effect = Instantiate(LevelEffectObj, LevelUPEffectPos, Quaternion.Euler(Vector3.zero)) as GameObject;
+        Destroy(effect, 4f);
     }
     /// <summary>
     /// 处理玩家经验.
@@ -3489,15 +3488,15 @@ public class BCGameWorld : MonoBehaviour
     /// <param name="time">Time.</param>
     public void CreateTaskObj(int id, int time)
     {
-        GameObject tem = ShareBCObjManger.BCGameObjFactory(id, new Vector3(0, 20f, 0), Vector3.forward, Vector3.zero);
-        BCGameObj temobj = tem.GetComponent<BCGameObj>();
-        if (temobj != null)
+        GameObject taskObj = ShareBCObjManger.BCGameObjFactory(id, new Vector3(0, 20f, 0), Vector3.forward, Vector3.zero);
+        BCGameObj taskProperty = taskObj.GetComponent<BCGameObj>();
+        if (taskProperty != null)
         {
-            temobj.State = (int)ObjState.SpawnPointDouShu;
+            taskProperty.State = (int)ObjState.SpawnPointDouShu;
         }
-        GameObject tem2 = (GameObject)Instantiate(ShowTaskobj);
-        BCTaskShow tasktemscript = tem2.GetComponent<BCTaskShow>();
-        tasktemscript.CreateTaskTime(tem.transform, time);
+        GameObject taskShowObj = Instantiate(ShowTaskobj);
+        BCTaskShow taskShow = taskShowObj.GetComponent<BCTaskShow>();
+        taskShow.CreateTaskTime(taskObj.transform, time);
     }
     #endregion
 
@@ -3696,7 +3695,7 @@ public class BCGameWorld : MonoBehaviour
         AdRequest request = new AdRequest.Builder().Build();
         View.LoadAd(request);
         View.OnAdFailedToLoad += OnAdFailedToLoad;
-        loadtime1 = loadtime1 + 1;
+        bannerLoadTime = bannerLoadTime + 1;
     }
     /// <summary>
     /// Logs the ad failed to load.
@@ -3718,7 +3717,7 @@ public class BCGameWorld : MonoBehaviour
     public void ShowAds()
     {
         //加载广告的次数增加
-        loadtime2 = loadtime2 + 1;
+        interstitialLoadTime = interstitialLoadTime + 1;
         if (Application.platform == RuntimePlatform.Android)
         {
             interstitial = new InterstitialAd("YOUR_ANDROID_INTERSTITIAL_AD_UNIT_ID");
