@@ -169,7 +169,7 @@ public class GamePanelScript : MonoBehaviour
         if (BCGameWorld.MyGameState == GameState.CoinGame)
             if (obj.name == "SceneButton1")
             {
-                _ShareWord.ChangeScene(1, true);
+                _ShareWord.ChangeScene((int)SceneType.Pyramid, true);
             }
             else if (obj.name == "SceneButton2" ||
                      obj.name == "SceneButton3" ||
@@ -179,15 +179,15 @@ public class GamePanelScript : MonoBehaviour
             }
             else if (obj.name == "SceneButton5")
             {
-                _ShareWord.ChangeScene(5, true);
+                _ShareWord.ChangeScene((int)SceneType.Volcano, true);
             }
             else if (obj.name == "SceneButton6")
             {
-                _ShareWord.ChangeScene(6, true);
+                _ShareWord.ChangeScene((int)SceneType.Tomb, true);
             }
             else if (obj.name == "SceneButton7")
             {
-                _ShareWord.ChangeScene(7, true);
+                _ShareWord.ChangeScene((int)SceneType.RedLotus, true);
             }
         if (obj.name == "TaskBeginButton")
         {
@@ -339,7 +339,7 @@ public class GamePanelScript : MonoBehaviour
             UISprite iconSprite = obj.GetComponentInChildren<UISprite>();
             UILabel labObj = obj.GetComponentInChildren<UILabel>();
             Destroy(labObj.gameObject);
-            iconSprite.spriteName = Instance._ShareWord.GetICONName(1001);
+            iconSprite.spriteName = Instance._ShareWord.GetICONName((int)BCGameObjMapping.Coin);
 
             obj.transform.parent = Instance.gameObject.transform;
             obj.transform.localScale = new Vector3(2f, 2, 2);
@@ -355,18 +355,18 @@ public class GamePanelScript : MonoBehaviour
             iconSprite.spriteName = Instance._ShareWord.GetICONName(p.ID);
             obj.transform.parent = Instance.gameObject.transform;
             obj.transform.localScale = new Vector3(2f, 2, 2);
-            float xx = p.Pos.x;
-            if (xx > 8.6)
+            float x = p.Pos.x;
+            if (x > 8.6)
             {
                 obj.transform.localPosition = new Vector3(216f, -400, -10);
             }
-            else if (xx < -8.6)
+            else if (x < -8.6)
             {
                 obj.transform.localPosition = new Vector3(-216f, -400, -10);
             }
             else
             {
-                obj.transform.localPosition = new Vector3(216f * (xx / 8.6f), -400, -10);
+                obj.transform.localPosition = new Vector3(216f * (x / 8.6f), -400, -10);
             }
 
             TweenAlpha tweenAlpha = obj.AddComponent<TweenAlpha>();
@@ -463,8 +463,8 @@ public class GamePanelScript : MonoBehaviour
         else if (eventtype == UIEventType.ShowAchievement)
         {
             GameObject c = Instantiate(Instance.AchievementPre) as GameObject;
-            AchievementComplete cf = c.GetComponent<AchievementComplete>();
-             cf.Show(param.EventInfo,param.Num,param.EventInfo2);
+            AchievementComplete achievement = c.GetComponent<AchievementComplete>();
+             achievement.Show(param.EventInfo,param.Num,param.EventInfo2);
             c.transform.parent = Instance.gameObject.transform;
             c.transform.localScale = new Vector3(1, 1, 1);
             c.transform.localPosition = new Vector3(0, 150, 0);
@@ -521,19 +521,19 @@ public class GamePanelScript : MonoBehaviour
         obj.transform.parent = Instance.gameObject.transform;
         obj.transform.localScale = new Vector3(1, 1, 1);
 
-        float xx = param.Pos.x;
+        float x = param.Pos.x;
 
-        if (xx > 8.6)
+        if (x > 8.6)
         {
             obj.transform.localPosition = new Vector3(250f, -400, -10);
         }
-        else if (xx < -8.6)
+        else if (x < -8.6)
         {
             obj.transform.localPosition = new Vector3(-250f, -400, -10);
         }
         else
         {
-            obj.transform.localPosition = new Vector3(250f * (xx / 8.6f), -400, -10);
+            obj.transform.localPosition = new Vector3(250f * (x / 8.6f), -400, -10);
         }
 
         TweenAlpha tweenAlpha = obj.AddComponent<TweenAlpha>();
@@ -597,9 +597,9 @@ public class GamePanelScript : MonoBehaviour
         }
     }
 
-    private IEnumerator StartComboEffect(int type, float x, float yfrom, float yTo, float time, float duration, float dead)
+    private IEnumerator StartComboEffect(int type, float x, float yfrom, float yTo, float time, float delay, float fadeDelay)
     {
-        yield return new WaitForSeconds(duration);
+        yield return new WaitForSeconds(delay);
         GameObject comboobj = null;
         TweenAlpha tween = null;
         TweenPosition tweenPos = null;
@@ -700,7 +700,7 @@ public class GamePanelScript : MonoBehaviour
         tweenPos.duration = time;
 
         tween = comboobj.AddComponent<TweenAlpha>();
-        tween.delay = dead;
+        tween.delay = fadeDelay;
         tween.duration = 0.5f;
         tween.from = 1;
         tween.to = 0;

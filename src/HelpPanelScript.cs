@@ -17,10 +17,10 @@ public class HelpPanelScript : MonoBehaviour {
 
 	void Start () {
         
-        TextAsset logic = Resources.Load("Help") as TextAsset;
-		if(logic!=null)
+        TextAsset asset = Resources.Load("Help") as TextAsset;
+		if(asset!=null)
 		 {
-            MemoryStream stream = new MemoryStream(logic.bytes);
+            MemoryStream stream = new MemoryStream(asset.bytes);
             using (StreamReader reader = new StreamReader(stream))
             {
                 string line;

@@ -247,12 +247,11 @@ public class ItemPanelScript : MonoBehaviour {
 
 			
 
-			float tempnum=_ShareBCObjManager.CollectionParameterDic[AllCollectionIDArray[nowCollectionIndex]].parameter1*nowlevel;
+			float effectValue=_ShareBCObjManager.CollectionParameterDic[AllCollectionIDArray[nowCollectionIndex]].parameter1*nowlevel;
 		
 
-			string des=_ShareBCObjManager.CollectionParameterDic[AllCollectionIDArray[nowCollectionIndex]].description.Replace("X",tempnum.ToString());
+			UnLockDesLabel.text=_ShareBCObjManager.CollectionParameterDic[AllCollectionIDArray[nowCollectionIndex]].description.Replace("X",effectValue.ToString());
 
-			UnLockDesLabel.text=des;
 			//set the title
 			UnLockTitleLabel.gameObject.SetActive(true);
 			UnLockTitleLabel.text=_ShareBCObjManager.BCGameObjDic[AllCollectionIDArray[nowCollectionIndex]].Name;

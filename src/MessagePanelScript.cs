@@ -42,8 +42,7 @@ public class MessagePanelScript : MonoBehaviour {
 			Instance.MessageLabel.text=Instance.JewelNotEnough;
 		}else if(type==UIEventType.ShowGotItem){
 			string s=Instance.SuccessMessage.Replace("N",para.Num.ToString());
-			string m=s.Replace("M",para.EventInfo);
-			Instance.MessageLabel.text=m;
+			Instance.MessageLabel.text=s.Replace("M",para.EventInfo);
 		}else if(type==UIEventType.ShowBuyJewelSuccess){
 			Instance.MessageLabel.text=Instance.BuyJewelSucess;
 		}

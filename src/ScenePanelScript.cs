@@ -96,7 +96,7 @@ public class ScenePanelScript : MonoBehaviour {
 		if(obj.name=="SceneButton1"){
 			if(_UseSpiderCoin &&  CheckAndUse(0)){
 	
-				_ShareWord.SpecialCoinAction(2011);
+				_ShareWord.SpecialCoinAction((int)BCGameObjMapping.Penguin);
 				_UseSpiderCoin=false;
 				StartCoroutine(CDTime(0,5));
 			}
@@ -104,7 +104,7 @@ public class ScenePanelScript : MonoBehaviour {
 		else if(obj.name=="SceneButton2"){
 			if(_UseTongueCoin && CheckAndUse(1)){
 			
-				_ShareWord.SpecialCoinAction(2014);
+				_ShareWord.SpecialCoinAction((int)BCGameObjMapping.Strech);
 				_UseTongueCoin=false;
 				StartCoroutine(CDTime(1,10));
 			}
@@ -112,7 +112,7 @@ public class ScenePanelScript : MonoBehaviour {
 		else if(obj.name=="SceneButton3"){
 			if(_UseApplaudCoin && CheckAndUse(2)){
 			
-				_ShareWord.SpecialCoinAction(2015);
+				_ShareWord.SpecialCoinAction((int)BCGameObjMapping.ThingFallDown);
 				_UseApplaudCoin=false;
 				StartCoroutine(CDTime(2,2));
 			}
@@ -120,35 +120,35 @@ public class ScenePanelScript : MonoBehaviour {
 		else if(obj.name=="SceneButton4"){
 			if(_UseEarthquake && CheckAndUse(3)){
 				
-				_ShareWord.SpecialCoinAction(2021);
+				_ShareWord.SpecialCoinAction((int)BCGameObjMapping.BigCoin);
 				_UseEarthquake=false;
 				StartCoroutine(CDTime(3,2));
 			}
 		}
 		else if(obj.name=="SceneButton5"){
 			if(_ChangePyramid && CheckAndUse(4)){
-				_ShareWord.SpecialCoinAction(2004);
+				_ShareWord.SpecialCoinAction((int)BCGameObjMapping.Snake);
 				CommonCD();
 				StartCoroutine(CDTime(4,60));
 			}
 		}
 		else if(obj.name=="SceneButton6"){
 			if(_ChangeVolcano && CheckAndUse(5)){
-				_ShareWord.SpecialCoinAction(2008);
+				_ShareWord.SpecialCoinAction((int)BCGameObjMapping.Tentacles);
 				CommonCD();
 				StartCoroutine(CDTime(4,60));
 			}
 		}
 		else if(obj.name=="SceneButton7"){
 			if(_ChangeTomb && CheckAndUse(6)){
-				_ShareWord.SpecialCoinAction(2009);
+				_ShareWord.SpecialCoinAction((int)BCGameObjMapping.Ghost);
 				CommonCD();
 				StartCoroutine(CDTime(4,60));
 			}
 		}
 		else if(obj.name=="SceneButton8"){
 			if(_ChangeRedLotus && CheckAndUse(7)){
-				_ShareWord.SpecialCoinAction(2010);
+				_ShareWord.SpecialCoinAction((int)BCGameObjMapping.Petals);
 				CommonCD();
 				StartCoroutine(CDTime(4,60));
 			}
