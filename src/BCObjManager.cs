@@ -220,9 +220,9 @@ public class BCObjManager : MonoBehaviour
 			Rigidbody rigidbodyComponent = _Obj.GetComponent<Rigidbody>();
 			rigidbodyComponent.velocity = Vector3.zero;
 			rigidbodyComponent.angularVelocity = Vector3.zero;
-			if (id < 1005) {
+			if (id < GlobalDefine.Value10Coin) {
 				_Obj.transform.localScale = new Vector3 (0.458f, 0.564f, 0.458f);
-			} else if(id == 1005){
+			} else if(id == GlobalDefine.Value10Coin){
 				_Obj.transform.localScale = new Vector3 (0.85f, 0.75f, 0.85f);
 			} else {
 				_Obj.transform.localScale = new Vector3 (0.564f, 0.645f, 0.564f);
@@ -270,7 +270,7 @@ public class BCObjManager : MonoBehaviour
 	/// <returns>The live coin.</returns>
 	private GameObject GetLiveCoin ()
 	{
-		BCGameObj tempobj;
+		BCGameObj coinProperty;
 		for (int i = 0; i < _LiveCoinList.Count; i++) {
 			if(_LiveCoinList[i]==null)
 			{
@@ -278,10 +278,10 @@ public class BCObjManager : MonoBehaviour
 				i--;
 				continue;
 			}
-			tempobj = _LiveCoinList [i].GetComponent<BCGameObj> ();
+			coinProperty = _LiveCoinList [i].GetComponent<BCGameObj> ();
 			if (_LiveCoinList [i].transform.position.z > -6.5) {
 				if (_LiveCoinList [i].transform.position.x < 8) {
-					if (_LiveCoinList [i].transform.position.x > -8 && tempobj.ID < 1004) {
+					if (_LiveCoinList [i].transform.position.x > -8 && coinProperty.ID < GlobalDefine.Value5Coin) {
 						return _LiveCoinList [i];
 					}
 				}
@@ -313,9 +313,9 @@ public class BCObjManager : MonoBehaviour
 			}
 		}
 		//如果前面没有返回，则强制取第一个对象。
-		GameObject temp = _DeadCoinList [0];
+		GameObject firstCoin = _DeadCoinList [0];
 		_DeadCoinList.RemoveAt (0);
-		return temp;
+		return firstCoin;
 	}
 	/// <summary>
 	/// Determines whether this instance can add Collection.
@@ -343,15 +343,13 @@ public class BCObjManager : MonoBehaviour
 	
 	public void ChangeCoin (int id)
 	{
-		int iTotal = _LiveCoinList.Count;
-		if (iTotal <= 1) {
+		if (_LiveCoinList.Count <= 1) {
 			return;
 		}
 		
 		if ((_CoinObj = GetLiveCoin ()) == null) {
 			return;
 		}
-		BCGameObj coinProperty = _CoinObj.GetComponent<BCGameObj> ();
 		_CoinObj.transform.localScale = new Vector3 (0.564f, 0.645f, 0.564f);
 		_CoinObj.GetComponent<Renderer> ().material.SetTexture ("_MainTex", BCResourcesLoader.GetTexRes (GetModOrTextureName (id)));
 		_Property = _CoinObj.GetComponent<BCGameObj> ();
@@ -376,7 +374,7 @@ public class BCObjManager : MonoBehaviour
 	public void BearDropCoin(Transform tran,int num)
 	{
 		for (int i=0;i<num;i++) {
-			BCGameObjFactory(1001, tran.position+new Vector3(Random.Range(-2,2),Random.Range(6,10),Random.Range(-2,2)), new Vector3(Random.Range(0,180),Random.Range(0,180),Random.Range(0,180)), Vector3.zero);
+			BCGameObjFactory(GlobalDefine.CommonCoin, tran.position+new Vector3(Random.Range(-2,2),Random.Range(6,10),Random.Range(-2,2)), new Vector3(Random.Range(0,180),Random.Range(0,180),Random.Range(0,180)), Vector3.zero);
 		}
 	}
 }

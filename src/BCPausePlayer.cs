@@ -38,7 +38,7 @@ public class BCPausePlayer : MonoBehaviour
 
 	bool _AnimationExtras=false;
 
-	float _TemTime=0;
+	float _DeltaAnimationExtrasTime=0;
 
 	void Awake ()
 	{
@@ -130,8 +130,8 @@ public class BCPausePlayer : MonoBehaviour
 			Debug.Log(_State.wrapMode+"++++++"+_State.name+"+++++++"+_State.length);
 			_State.weight = 1.0f;
 			_State.enabled=true;
-			_TemTime=Time.realtimeSinceStartup-_LastAnimationExtrasTime;
-			if (_State.time+_TemTime>=_State.length) {
+			_DeltaAnimationExtrasTime=Time.realtimeSinceStartup-_LastAnimationExtrasTime;
+			if (_State.time+_DeltaAnimationExtrasTime>=_State.length) {
 				if(_State.wrapMode==WrapMode.Loop){
 					_State.time=0;
 				}else{
@@ -139,7 +139,7 @@ public class BCPausePlayer : MonoBehaviour
 					_AnimationExtras=false;
 				}
 			}else{
-				_State.time+=_TemTime;
+				_State.time+=_DeltaAnimationExtrasTime;
 			}
 
 			_LastAnimationExtrasTime=Time.realtimeSinceStartup;

@@ -39,7 +39,7 @@ public class BCPlayerController : MonoBehaviour
 	
 	private string _ok = "COLLECTION";
 
-	int _numLabel = GlobalDefine.Rookery;
+	int _CollectionLabel = GlobalDefine.Rookery;
 	
 	int _CoinLabel = GlobalDefine.CommonCoin;
 
@@ -54,7 +54,7 @@ public class BCPlayerController : MonoBehaviour
 		_MaskTouch |= 1 << 10;
 
 		_shareBCObjManger = BCGameWorld.ShareBCObjManger;
-		_CollectionName = _shareBCObjManger.GetObjName (_numLabel);
+		_CollectionName = _shareBCObjManger.GetObjName (_CollectionLabel);
 		_CoinName = BCGameWorld.ShareBCObjManger.GetObjName (_CoinLabel);
 	}
 
@@ -95,7 +95,7 @@ public class BCPlayerController : MonoBehaviour
 				} else if (_HitInfo.collider.tag == "SpiderTouch") {
 					_ShareWorld.SpiderControl.DropCoin ();		
 				} else if (_HitInfo.collider.tag == "ChangJingDongHua") {
-					if (_HitInfo.collider.transform.position.x > (-12) && _HitInfo.collider.transform.position.x < 12) {
+					if (_HitInfo.collider.transform.position.x > GlobalDefine.VecXLeft && _HitInfo.collider.transform.position.x < GlobalDefine.VecXRight) {
 						_ShareWorld.CreateFlyGift ();
 					}
 				}

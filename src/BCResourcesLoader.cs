@@ -56,8 +56,8 @@ public class BCResourcesLoader : MonoBehaviour
                 }
                 else    //图片资源
                 {
-					Texture go=Resources.Load(gameAssetJson.ResName,typeof(Texture)) as Texture;
-                    TextureResDic.Add(gameAssetJson.Name, go);
+					Texture tex=Resources.Load(gameAssetJson.ResName,typeof(Texture)) as Texture;
+                    TextureResDic.Add(gameAssetJson.Name, tex);
                 }
             }
         }

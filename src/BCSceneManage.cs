@@ -24,7 +24,7 @@ public class BCSceneManage : MonoBehaviour {
     Transform _SceneMainRoot = null;
     Transform _TongueRoot = null;
     Transform _TreeRoot = null;
-    GameObject _Tem;
+    GameObject _Prefab;
 
     //当前游戏实例
     GameLevel _CurrentGameLevel = null;
@@ -103,9 +103,9 @@ public class BCSceneManage : MonoBehaviour {
         {
             Destroy(_GameMainScene);
         }
-        if ((_Tem = GetSceneMain(id)) != null)
+        if ((_Prefab = GetSceneMain(id)) != null)
         {
-            _GameMainScene = (GameObject)Instantiate(_Tem);
+            _GameMainScene = Instantiate(_Prefab);
             _GameMainScene.transform.parent = _SceneMainRoot;
             _GameMainScene.transform.localPosition = Vector3.zero;
             _CurrentGameLevel = _GameMainScene.GetComponent<GameLevel>();
@@ -115,9 +115,9 @@ public class BCSceneManage : MonoBehaviour {
         {
             Destroy(_GameBasket);
         }
-        if ((_Tem = GetSceneBasket(id)) != null)
+        if ((_Prefab = GetSceneBasket(id)) != null)
         {
-            _GameBasket = (GameObject)Instantiate(_Tem);
+            _GameBasket = Instantiate(_Prefab);
             _GameBasket.transform.parent = _BasketRoot;
             _GameBasket.transform.localPosition = Vector3.zero;
         }
@@ -126,9 +126,9 @@ public class BCSceneManage : MonoBehaviour {
         {
             Destroy(_GameTongue);
         }
-        if ((_Tem = GetSceneTongue(id)) != null)
+        if ((_Prefab = GetSceneTongue(id)) != null)
         {
-            _GameTongue = (GameObject)Instantiate(_Tem);
+            _GameTongue = Instantiate(_Prefab);
             _GameTongue.transform.parent = _TongueRoot;
             _GameTongue.transform.localPosition = new Vector3(0, 0, 5);
         }
@@ -137,9 +137,9 @@ public class BCSceneManage : MonoBehaviour {
         {
             Destroy(_GameTree);
         }
-        if ((_Tem = GetSceneTree(id)) != null)
+        if ((_Prefab = GetSceneTree(id)) != null)
         {
-            _GameTree = (GameObject)Instantiate(_Tem);
+            _GameTree = Instantiate(_Prefab);
             _GameTree.transform.parent = _TreeRoot;
             _GameTree.transform.localPosition = Vector3.zero;
         }
@@ -155,7 +155,7 @@ public class BCSceneManage : MonoBehaviour {
         {
             Destroy(_GameSceneEffect);
         }
-        _GameSceneEffect = (GameObject)Instantiate(GetSceneChangeEffect(id));
+        _GameSceneEffect = Instantiate(GetSceneChangeEffect(id));
         
     }
 

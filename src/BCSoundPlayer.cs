@@ -12,7 +12,7 @@ public class BCSoundPlayer : MonoBehaviour {
 	void Start () 
 	{
         Instance = this;
-        MainSoure.GetComponent<AudioSource>().clip = GameAudio[14];
+        MainSoure.GetComponent<AudioSource>().clip = GameAudio[(int)MusicEnum.Rainforest];
 		_Data=BCGameWorld.Instance.GetDataPlayer;
         PlayMain();
 	}

@@ -258,8 +258,7 @@ public class BCTaskManage : MonoBehaviour {
 
     public string GetTaskGoldName(int id)
     {
-        int GoldID = GetTaskGold(id);
-        return _ShareBCObjManager.GetObjName(GoldID);
+        return _ShareBCObjManager.GetObjName(GetTaskGold(id));
     }
 
     public int GetTaskNum(int id)
@@ -277,8 +276,7 @@ public class BCTaskManage : MonoBehaviour {
     }
     public string GetTaskRewardName(int id)      
     {
-        int RewardID = RadomTaskDic[id].Reward;
-        return _ShareBCObjManager.GetObjName(RewardID);
+        return _ShareBCObjManager.GetObjName(RadomTaskDic[id].Reward);
     }
     public int GetTaskRewardNum(int id)
     {
@@ -297,7 +295,7 @@ public class BCTaskManage : MonoBehaviour {
 
 
     //任务的更新以时间轴为基础的驱动
-    int _TemTime;
+    int _RemainsTime;
     public void Loop()
     {
         if (BCGameWorld.MyGameState == GameState.CoinGame)
@@ -317,13 +315,13 @@ public class BCTaskManage : MonoBehaviour {
                     }
                     break;
                 case TaskStaty.TaskCheck:
-                    _TemTime = Mathf.FloorToInt(_TaskFinishTime - Time.time);
-                    UIManager.UIEventNotify(UIEventType.UpdateTaskRemainsTime,new UIEventParam(_TemTime));
-                    if (_TemTime <= 0)
+                    _RemainsTime = Mathf.FloorToInt(_TaskFinishTime - Time.time);
+                    UIManager.UIEventNotify(UIEventType.UpdateTaskRemainsTime,new UIEventParam(_RemainsTime));
+                    if (_RemainsTime <= 0)
                     {
                         TaskFail();
                     }
-                    else if (_TemTime==3)
+                    else if (_RemainsTime==3)
                     {
                         UIManager.UIEventNotify(UIEventType.RandomTaskSweat,null);
                     }
