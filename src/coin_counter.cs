@@ -362,12 +362,12 @@ public class coin_counter : MonoBehaviour {
 			return;
 		}			
 		for(int i =0;i<Num;i++){
-			int cc = UnityEngine.Random.Range(0,arrOnTable.Count - 1);
-			while(cc == Type){
-				cc = UnityEngine.Random.Range(0,arrOnTable.Count - 1);
+			int coinIndex = UnityEngine.Random.Range(0,arrOnTable.Count - 1);
+			while(coinIndex == Type){
+				coinIndex = UnityEngine.Random.Range(0,arrOnTable.Count - 1);
 			}
 			choosingCounter = 0;
-			GameObject newCoin = ChooseTheCoin(cc,arrOnTable);
+			GameObject newCoin = ChooseTheCoin(coinIndex,arrOnTable);
 			ChangeCoin(newCoin,Type);
 		}
 	}
@@ -905,22 +905,22 @@ public class coin_counter : MonoBehaviour {
 		case 1:
 			for (i = 0; i < 4; i++) {
 				po = new Vector3(UnityEngine.Random.Range(-6f,6f),UnityEngine.Random.Range(23f,30f),UnityEngine.Random.Range(-2.4f,10.4f));
-				GameObject nnn = AddCoin(prefabRegular,po,ro);
-				ChangeCoin(nnn,1);
+				GameObject bonusCoin = AddCoin(prefabRegular,po,ro);
+				ChangeCoin(bonusCoin,1);
 			}
 			break;
 		case 2:
 			for (i = 0; i < 6; i++) {
 				po = new Vector3(UnityEngine.Random.Range(-6f,6f),UnityEngine.Random.Range(23f,30f),UnityEngine.Random.Range(-2.4f,10.4f));
-				GameObject nnn = AddCoin(prefabRegular,po,ro);
-				ChangeCoin(nnn,2);
+				GameObject bonusCoin = AddCoin(prefabRegular,po,ro);
+				ChangeCoin(bonusCoin,2);
 			}
 			break;
 		case 3:
 			for (i = 0; i < 4; i++) {
 				po = new Vector3(UnityEngine.Random.Range(-6f,6f),UnityEngine.Random.Range(23f,30f),UnityEngine.Random.Range(-2.4f,10.4f));
-				GameObject nnn = AddCoin(prefabRegular,po,ro);
-				ChangeCoin(nnn,RandomType(3));
+				GameObject bonusCoin = AddCoin(prefabRegular,po,ro);
+				ChangeCoin(bonusCoin,RandomType(3));
 			}
 			break;
 		}

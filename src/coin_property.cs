@@ -56,10 +56,10 @@ public class coin_property : MonoBehaviour {
 		if(transform.position.y < removeLevel && !removedCoin){
 			removedCoin = true;
 			if(coinType >= 6){//If It is a special coin
-				int a = LookUpTag(scriptCoinCounter.tableSpecailCoinTag);
+				int tagIndex = LookUpTag(scriptCoinCounter.tableSpecailCoinTag);
 				
-				scriptCoinCounter.tableSpecailCoinTag.RemoveAt(a);
-				scriptCoinCounter.tableSpecailCoinType.RemoveAt(a);
+				scriptCoinCounter.tableSpecailCoinTag.RemoveAt(tagIndex);
+				scriptCoinCounter.tableSpecailCoinType.RemoveAt(tagIndex);
 				
 				scriptCoinCounter.SpecailCoinNumDic[coinType]--;
 			}
