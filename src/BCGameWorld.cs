@@ -777,13 +777,13 @@ public class BCGameWorld : MonoBehaviour
     /// </summary>
     private List<int> CoinDropAngleWeight;
     /// <summary>
-    /// The banner load time.
+    /// The number of banner loads.
     /// </summary>
-    private int bannerLoadTime;
+    private int bannerLoadCount;
     /// <summary>
-    /// The interstitial load time.
+    /// The number of interstitial loads.
     /// </summary>
-    private int interstitialLoadTime;
+    private int interstitialLoadCount;
 
     /// <summary>
     /// The face time.
@@ -3695,7 +3695,7 @@ public class BCGameWorld : MonoBehaviour
         AdRequest request = new AdRequest.Builder().Build();
         View.LoadAd(request);
         View.OnAdFailedToLoad += OnAdFailedToLoad;
-        bannerLoadTime = bannerLoadTime + 1;
+        bannerLoadCount = bannerLoadCount + 1;
     }
     /// <summary>
     /// Logs the ad failed to load.
@@ -3717,7 +3717,7 @@ public class BCGameWorld : MonoBehaviour
     public void ShowAds()
     {
         //加载广告的次数增加
-        interstitialLoadTime = interstitialLoadTime + 1;
+        interstitialLoadCount = interstitialLoadCount + 1;
         if (Application.platform == RuntimePlatform.Android)
         {
             interstitial = new InterstitialAd("YOUR_ANDROID_INTERSTITIAL_AD_UNIT_ID");
